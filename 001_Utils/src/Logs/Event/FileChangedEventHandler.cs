@@ -1,0 +1,4 @@
+namespace Utils.Logs.Event
+{
+    public delegate void FileChangedEventHandler(object sender, FileChangedEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Utils.NetworkThread
+{
+    public delegate void MessageReceivedEventHandler(object sender, NetworkThreadEventArgs e);
+}

@@ -1,0 +1,18 @@
+namespace PhoenixDLL.Class.Managers
+{
+    public enum Sex
+    {
+        Homme,
+        Femme
+    }
+}
+
+namespace PhoenixDLL.GUI.Managers
+{
+    public enum Use
+    {
+        Add,
+        Update,
+        Delete
+    }
+}
