@@ -177,6 +177,7 @@ namespace Utils.Logs
                 {
                     // Log it !
                     StreamWriter lSw = vFileToLog.AppendText();
+                    lSw.NewLine = LineSeparator;
                     lSw.WriteLine(lLogMsg);
                     lSw.Close();
                 }
@@ -226,6 +227,7 @@ namespace Utils.Logs
                 if(Directory.GetFiles(CommandPath+"\\Log\\").Length!=0)
                 {
                     string[] lLogCol = Directory.GetFiles(CommandPath+"\\Log\\");
+                    Array.Sort(lLogCol, StringComparer.Ordinal);
                     FileInfo lLog = new FileInfo(lLogCol[lLogCol.Length-1]);
                     if(lLog.Length > 250000)
                     {
@@ -233,6 +235,7 @@ namespace Utils.Logs
                         FileInfo lLog2 = new FileInfo(lName);
                         lLog2.Create().Close();
                         StreamWriter lSw = lLog2.AppendText();
+                        lSw.NewLine = LineSeparator;
                         lSw.WriteLine(WLogTag);
                         lSw.Close();
 
@@ -252,6 +255,7 @@ namespace Utils.Logs
 
                     lLog.Create().Close();
                     StreamWriter lSw = lLog.AppendText();
+                    lSw.NewLine = LineSeparator;
                     lSw.WriteLine(WLogTag);
 
                     string lMsg = DateTime.Now.ToString() +  CellSeparator
@@ -290,7 +294,7 @@ namespace Utils.Logs
             get
             {
                 string lCmdLine = CommandLine;
-                lCmdLine = lCmdLine.Remove(lCmdLine.LastIndexOf("\\"));
+                lCmdLine = lCmdLine.Remove(lCmdLine.LastIndexOf(Path.DirectorySeparatorChar));
                 lCmdLine = lCmdLine.Trim('\"');
 
                 return lCmdLine;

@@ -1,0 +1,23 @@
+using System;
+using System.IO;
+
+namespace Utils.Misc
+{
+    public class ApplicationPath
+    {
+        ///<summary>
+        /// Return the folder of the application, as Log does
+        ///</summary>
+        public static string CommandPath
+        {
+            get
+            {
+                string lCmdLine = Environment.CommandLine;
+                lCmdLine = lCmdLine.Remove(lCmdLine.LastIndexOf(Path.DirectorySeparatorChar));
+                lCmdLine = lCmdLine.Trim('\"');
+
+                return lCmdLine;
+            }
+        }
+    }
+}
