@@ -5,6 +5,7 @@ using System.Data.OleDb;
 using Utils.DataBase;
 
 using Components.Agenda.Management;
+using Components.Agenda.Management.StructsEnums;
 using PhoenixDLL.Class.Managers;
 
 using Logs = Utils.Logs.Log;
@@ -36,7 +37,7 @@ namespace PhoenixDLL.Class
                 SqlManager.Parameters.Add("_Msg", OleDbType.Variant).Value = _Value.Message;
                 SqlManager.Parameters.Add("_ID", OleDbType.Integer).Value = _Value.IDMeeting;
                 object i = 0;
-                SqlManager.ExecuteNonQueryProcedure(out i);
+                SqlManager.ExecuteNonQueryProcedure(ref i);
                 _Value.IDMeeting = (int)i;
 
                 PatientManager PM = PatientManager.Create(_Value.IDPatient);
@@ -45,7 +46,7 @@ namespace PhoenixDLL.Class
             }
             catch (Exception e)
             {
-                Logs.Instance.Write(e.Message, this, LogType.ERROR_LOG);
+                Logs.Instance.Write(e.Message, this, LogType.Error);
                 throw;
             }
         }
@@ -59,7 +60,7 @@ namespace PhoenixDLL.Class
                 SqlManager.ExecuteNonQueryProcedure();
                 base.Remove(_Value);
                 DataSet ds = new DataSet();
-                int row = SqlManager.ExecuteSql("SELECT * FROM Patient WHERE id_patient = " + _Value.IDPatient, out ds);
+                int row = SqlManager.ExecuteSql("SELECT * FROM Patient WHERE id_patient = " + _Value.IDPatient, ref ds);
                 if (row > 0)
                 {
                     int fee = (int)ds.Tables[0].Rows[0]["Honoraire"];
@@ -70,7 +71,7 @@ namespace PhoenixDLL.Class
             }
             catch (Exception e)
             {
-                Logs.Instance.Write(e.Message, "MeetingSet.Remove()", LogType.ERROR_LOG);
+                Logs.Instance.Write(e.Message, "MeetingSet.Remove()", LogType.Error);
                 throw new Exception("Impossible to remove the meeting from the data base:\n" + e.Message);
             }
         }
@@ -82,7 +83,7 @@ namespace PhoenixDLL.Class
                 vMeetingList.Clear();
                 DataSet ds = new DataSet();
                 SqlManager.PrepareProcedure("SELECT_RendezVous");
-                SqlManager.ExecuteSqlProcedure(out ds);
+                SqlManager.ExecuteSqlProcedure(ref ds);
                 MeetingData md = new MeetingData();
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
@@ -111,22 +112,22 @@ namespace PhoenixDLL.Class
             }
             catch (ArgumentException e)
             {
-                Logs.Instance.Write("ArgumentException: " + e.Message, this, LogType.ERROR_LOG);
+                Logs.Instance.Write("ArgumentException: " + e.Message, this, LogType.Error);
                 throw;
             }
             catch (InvalidOperationException e)
             {
-                Logs.Instance.Write("InvalidOperationException: " + e.Message, this, LogType.ERROR_LOG);
+                Logs.Instance.Write("InvalidOperationException: " + e.Message, this, LogType.Error);
                 throw;
             }
             catch (OleDbException e)
             {
-                Logs.Instance.Write("OleDbException: " + e.Message, this, LogType.ERROR_LOG);
+                Logs.Instance.Write("OleDbException: " + e.Message, this, LogType.Error);
                 throw;
             }
             catch (Exception e)
             {
-                Logs.Instance.Write("Exception: " + e.Message, this, LogType.ERROR_LOG);
+                Logs.Instance.Write("Exception: " + e.Message, this, LogType.Error);
                 throw;
             }
         }
@@ -149,7 +150,7 @@ namespace PhoenixDLL.Class
             }
             catch (Exception e)
             {
-                Logs.Instance.Write(e.Message, "MeetingSet.Modify()", LogType.ERROR_LOG);
+                Logs.Instance.Write(e.Message, "MeetingSet.Modify()", LogType.Error);
                 throw;
             }
         }
@@ -162,7 +163,7 @@ namespace PhoenixDLL.Class
                 SqlManager.PrepareProcedure("SELECT_RendezVousOnPatient");
                 SqlManager.Parameters.Add("[_ID]", OleDbType.Integer).Value = _ID;
                 DataSet ds = new DataSet();
-                SqlManager.ExecuteSqlProcedure(out ds);
+                SqlManager.ExecuteSqlProcedure(ref ds);
                 MeetingData md = new MeetingData();
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
@@ -191,7 +192,7 @@ namespace PhoenixDLL.Class
             }
             catch (Exception e)
             {
-                Logs.Instance.Write(e.Message, "MeetingSet.Fill(int _ID)", LogType.ERROR_LOG);
+                Logs.Instance.Write(e.Message, "MeetingSet.Fill(int _ID)", LogType.Error);
                 throw;
             }
         }

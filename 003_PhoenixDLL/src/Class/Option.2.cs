@@ -2,8 +2,6 @@ using System;
 using System.Drawing.Design;
 using System.Drawing.Printing;
 using System.Xml.Serialization;
-using Utils.Other;
-using Utils.XML;
 
 namespace PhoenixDLL.Class
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Utils.XML;
 using System.Xml.Serialization;
 using System.IO;
 using System.Drawing.Printing;

@@ -41,7 +41,7 @@ namespace PhoenixDLL.Class
             }
             catch (Exception e)
             {
-                Logs.Instance.Write(e.Message, typeof(RegistryManager), LogType.ERROR_LOG);
+                Logs.Instance.Write(e.Message, typeof(RegistryManager), LogType.Error);
                 throw;
             }
         }

@@ -50,7 +50,7 @@ namespace PhoenixDLL.Print
                 if (vIsFirstPage)
                 {
                     string sexe = "madame ";
-                    if (PatientManager.Sex == Gender.Male)
+                    if (PatientManager.Sex == Sex.Homme)
                         sexe = "monsieur ";
                     string Entete = "Rendez-vous de " + sexe + " ";
                     PositionActuel = new PointF(e.PageSettings.Margins.Left, e.PageSettings.Margins.Top);

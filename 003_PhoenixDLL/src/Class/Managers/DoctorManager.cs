@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using PhoenixDLL.Class.Interface;
 using PhoenixDLL.Editors;
 using Utils.DataBase;
-using Utils.DataBase.File;
 using Utils.Logs;
 
 namespace PhoenixDLL.Class.Managers
@@ -155,7 +154,7 @@ namespace PhoenixDLL.Class.Managers
             }
             catch (Exception ex)
             {
-                Log.Instance.Write(ex.Message, this.ToString(), LogType.Serious);
+                Log.Instance.Write(ex.Message, this.ToString(), LogType.Error);
                 throw;
             }
         }
@@ -171,7 +170,7 @@ namespace PhoenixDLL.Class.Managers
             }
             catch (Exception ex)
             {
-                Log.Instance.Write(ex.Message, this.ToString(), LogType.Serious);
+                Log.Instance.Write(ex.Message, this.ToString(), LogType.Error);
                 throw;
             }
         }
@@ -198,7 +197,7 @@ namespace PhoenixDLL.Class.Managers
             }
             catch (Exception ex)
             {
-                Log.Instance.Write(ex.Message, this.ToString(), LogType.Serious);
+                Log.Instance.Write(ex.Message, this.ToString(), LogType.Error);
                 throw;
             }
         }

@@ -42,7 +42,7 @@ namespace PhoenixDLL.Class.Managers
             }
             catch (Exception e)
             {
-                Logs.Instance.Write(e.Message, this, LogType.ERROR_LOG);
+                Logs.Instance.Write(e.Message, this, LogType.Error);
                 throw;
             }
 
@@ -72,13 +72,13 @@ namespace PhoenixDLL.Class.Managers
                 SqlManager.Parameters.Add("[_Rmq]", OleDbType.VarChar).Value = Remark;
                 SqlManager.Parameters.Add("[_Nom]", OleDbType.VarChar).Value = Name;
                 object o = new object();
-                SqlManager.ExecuteNonQueryProcedure(out o);
+                SqlManager.ExecuteNonQueryProcedure(ref o);
                 ID = (int)o;
 
             }
             catch (Exception e)
             {
-                Logs.Instance.Write(e.Message, this, LogType.ERROR_LOG);
+                Logs.Instance.Write(e.Message, this, LogType.Error);
                 throw;
             }
         }
@@ -97,12 +97,12 @@ namespace PhoenixDLL.Class.Managers
             }
             catch (OleDbException e)
             {
-                Logs.Instance.Write(e.Message, this, LogType.ERROR_LOG);
+                Logs.Instance.Write(e.Message, this, LogType.Error);
                 throw;
             }
             catch (Exception e)
             {
-                Logs.Instance.Write(e.Message, this, LogType.ERROR_LOG);
+                Logs.Instance.Write(e.Message, this, LogType.Error);
                 throw;
             }
         }
@@ -121,7 +121,7 @@ namespace PhoenixDLL.Class.Managers
                 SqlManager.PrepareProcedure("SELECT_MedicamentOnID");
                 SqlManager.Parameters.Add("[_ID]", OleDbType.Integer).Value = ID;
                 DataSet ds = new DataSet();
-                int i = SqlManager.ExecuteSqlProcedure(out ds);
+                int i = SqlManager.ExecuteSqlProcedure(ref ds);
                 if (i > 0)
                 {
                     DrugsManager dm = new DrugsManager();
@@ -136,7 +136,7 @@ namespace PhoenixDLL.Class.Managers
             }
             catch (Exception e)
             {
-                Logs.Instance.Write(e.Message, "DrugManager.Update()", LogType.ERROR_LOG);
+                Logs.Instance.Write(e.Message, "DrugManager.Update()", LogType.Error);
                 throw;
             }
         }

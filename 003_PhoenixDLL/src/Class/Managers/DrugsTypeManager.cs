@@ -7,7 +7,6 @@ using Components.TypeEditors.GUI;
 using Utils.DataBase;
 using System.Data;
 
-using PhoenixDLL.Class.Managers.SubManagers.Drugs;
 using PhoenixDLL.Class.Interface;
 
 using Logs = Utils.Logs.Log;
@@ -97,7 +96,7 @@ namespace PhoenixDLL.Class.Managers
             SqlManager.Parameters.Add("[_Type]", OleDbType.VarChar).Value = vType;
             SqlManager.Parameters.Add("[_Rmq]", OleDbType.Variant).Value = Remark;
             object o = new object();
-            SqlManager.ExecuteNonQueryProcedure(out o);
+            SqlManager.ExecuteNonQueryProcedure(ref o);
             ID = (int)o;
 
         }
@@ -126,7 +125,7 @@ namespace PhoenixDLL.Class.Managers
             {
                 OleDbSql SQLManager = new OleDbSql(Options.GetInstance().Path);
                 DataSet ds = new DataSet();
-                int i = SQLManager.ExecuteSql("SELECT * FROM Type_Medicament WHERE id_Type =" + vID, out ds);
+                int i = SQLManager.ExecuteSql("SELECT * FROM Type_Medicament WHERE id_Type =" + vID, ref ds);
                 if (i > 0)
                 {
                     DrugsTypeManager vDrugsType = new DrugsTypeManager();
@@ -140,7 +139,7 @@ namespace PhoenixDLL.Class.Managers
             }
             catch (Exception e)
             {
-                Logs.Instance.Write(e.Message, this, LogType.ERROR_LOG);
+                Logs.Instance.Write(e.Message, this, LogType.Error);
                 throw;
             }
         }

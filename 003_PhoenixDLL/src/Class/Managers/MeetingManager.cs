@@ -5,7 +5,6 @@ using System.Drawing.Design;
 using System.Data.OleDb;
 using System.Data;
 using Utils.DataBase;
-using PhoenixDLL.Class.Macro;
 using PhoenixDLL.Class.Interface;
 using PhoenixDLL.Editors;
 
@@ -66,7 +65,7 @@ namespace PhoenixDLL.Class.Managers
         /// </summary>
         public void Delete()
         {
-            string sSql = "DELETE * FROM RendezVous WHERE id_RendezVous = " + this.IDMeeting;
+            string sSql = "DELETE * FROM RendezVous WHERE id_Rdv = " + this.IDMeeting;
             SqlManager.ExecuteNonQuery(sSql);
         }
 

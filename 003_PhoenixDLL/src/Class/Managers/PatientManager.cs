@@ -7,7 +7,6 @@ using System.Data.OleDb;
 
 using PhoenixDLL.Editors;
 using PhoenixDLL.Class.Interface;
-using PhoenixDLL.TypeConverterClasses;
 using Utils.DataBase;
 using Utils.Logs;
 

@@ -75,12 +75,12 @@ namespace PhoenixDLL.GUI.Managers
                 if (vUse == Use.Delete)
                 {
                     MessageBox.Show("Il est impossible d'effacer cette entrée...\r\n(" + ex.Message + ")", "Asterisk", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    Log.Instance.Write(ex.Message, this, LogType.Serious);
+                    Log.Instance.Write(ex.Message, this, LogType.Error);
                 }
                 else
                 {
                     MessageBox.Show("Une erreur est survenue (" + ex.Message + ")", "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                    Log.Instance.Write(ex.Message, this, LogType.Serious);
+                    Log.Instance.Write(ex.Message, this, LogType.Error);
                 }
             }
             finally

@@ -89,7 +89,7 @@ namespace PhoenixDLL.GUI.Seekers
                 }
                 catch (System.InvalidOperationException E)
                 {
-                    Log.Instance.Write(E.Message, this, LogType.Exception);
+                    Log.Instance.Write(E.Message, this, LogType.Error);
                 }
             }
             catch (OleDbException E)
@@ -98,7 +98,7 @@ namespace PhoenixDLL.GUI.Seekers
                                 "Erreur",
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Error);
-                Log.Instance.Write(E.Message, this, LogType.Exception);
+                Log.Instance.Write(E.Message, this, LogType.Error);
             }
         }
 
@@ -132,7 +132,7 @@ namespace PhoenixDLL.GUI.Seekers
             }
             catch (System.Exception E)
             {
-                Log.Instance.Write(E.Message, this, LogType.Exception);
+                Log.Instance.Write(E.Message, this, LogType.Error);
             }
         }
     }

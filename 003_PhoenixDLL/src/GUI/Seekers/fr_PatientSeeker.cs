@@ -165,7 +165,7 @@ namespace PhoenixDLL.GUI.Seekers
                 catch(Exception ex)
                 {
                     MessageBox.Show("Impossible de remplir les informations sur le patient.\r\n(" + ex.Message + ")", "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    Log.Instance.Write(ex.Message, this, LogType.ERROR);
+                    Log.Instance.Write(ex.Message, this, LogType.Error);
                 }
             }
         }
@@ -232,7 +232,7 @@ namespace PhoenixDLL.GUI.Seekers
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message,"Attention",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
-                Log.Instance.Write(ex.Message, this, LogType.ERROR);
+                Log.Instance.Write(ex.Message, this, LogType.Error);
                 if (th_Seeker != null)
                     th_Seeker.Abort();
             }
@@ -506,7 +506,7 @@ namespace PhoenixDLL.GUI.Seekers
                 }
                 catch (InvalidOperationException ex)
                 {
-                    Log.Instance.Write(ex.Message, "ThreadHandle.ProcessOnName()", LogType.ERROR);
+                    Log.Instance.Write(ex.Message, "ThreadHandle.ProcessOnName()", LogType.Error);
                 }
             }
             catch (OleDbException ex)
@@ -528,7 +528,7 @@ namespace PhoenixDLL.GUI.Seekers
             }
             catch (InvalidOperationException ex)
             {
-                Log.Instance.Write(ex.Message, "ThreadHandle.ProcessOnName()", LogType.ERROR);
+                Log.Instance.Write(ex.Message, "ThreadHandle.ProcessOnName()", LogType.Error);
             }
         }
         private void FillDataGridView(DataSet _ds)

@@ -1,0 +1,87 @@
+// Stand-in for the Microsoft Jet OLE DB provider (System.Data.OleDb), which does not exist under
+// Mono: the connection opens the database file named by Data Source through SQLite
+// (Mono.Data.Sqlite) and, like Jet, fails when that file does not exist.
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
+
+namespace System.Data.OleDb
+{
+    public class OleDbConnection : IDisposable
+    {
+        private string vConnectionString;
+        internal SqliteConnection Sqlite;
+
+        public OleDbConnection()
+            : this("")
+        {
+        }
+
+        public OleDbConnection(string _ConnectionString)
+        {
+            vConnectionString = _ConnectionString;
+        }
+
+        public string ConnectionString
+        {
+            get { return vConnectionString; }
+            set { vConnectionString = value; }
+        }
+
+        /// <summary>
+        /// The file named by Data Source, quoted or not
+        /// </summary>
+        internal string DataSource
+        {
+            get
+            {
+                Match lMatch = Regex.Match(vConnectionString, "Data Source\\s*=\\s*(\"([^\"]*)\"|([^;]*))", RegexOptions.IgnoreCase);
+                return lMatch.Groups[2].Success ? lMatch.Groups[2].Value : lMatch.Groups[3].Value.Trim();
+            }
+        }
+
+        public ConnectionState State
+        {
+            get { return Sqlite == null ? ConnectionState.Closed : Sqlite.State; }
+        }
+
+        public void Open()
+        {
+            if (State == ConnectionState.Open)
+                throw new InvalidOperationException("The connection is already open.");
+            string lPath = DataSource.Replace('\\', Path.DirectorySeparatorChar);
+            if (!File.Exists(lPath))
+                throw Error("Could not find file '" + lPath + "'.");
+            Sqlite = new SqliteConnection("Data Source=" + lPath);
+            Sqlite.Open();
+        }
+
+        public void Close()
+        {
+            if (Sqlite != null)
+            {
+                Sqlite.Close();
+                Sqlite = null;
+            }
+        }
+
+        public void Dispose()
+        {
+            Close();
+        }
+
+        /// <summary>
+        /// Mono's OleDbException has no public constructor: it is made empty and given the
+        /// engine's message.
+        /// </summary>
+        internal static OleDbException Error(string _Message)
+        {
+            OleDbException lEx = (OleDbException)FormatterServices.GetUninitializedObject(typeof(OleDbException));
+            typeof(Exception).GetField("_message", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lEx, _Message);
+            return lEx;
+        }
+    }
+}

@@ -1,0 +1,44 @@
+// Stand-in for the Microsoft Jet OLE DB provider: a command parameter. Jet binds parameters by
+// position, so the name is kept but never matched.
+namespace System.Data.OleDb
+{
+    public class OleDbParameter
+    {
+        public OleDbParameter(string _Name, OleDbType _Type, int _Size)
+        {
+            ParameterName = _Name;
+            OleDbType = _Type;
+            Size = _Size;
+        }
+
+        public string ParameterName { get; set; }
+        public OleDbType OleDbType { get; set; }
+        public int Size { get; set; }
+        public object Value { get; set; }
+
+        /// <summary>
+        /// The value as Jet stores it for the parameter's type
+        /// </summary>
+        internal object TypedValue
+        {
+            get
+            {
+                if (Value == null || Value is DBNull)
+                    return DBNull.Value;
+                switch (OleDbType)
+                {
+                    case OleDbType.Integer:
+                        return Convert.ToInt32(Value);
+                    case OleDbType.Boolean:
+                        return Convert.ToBoolean(Value) ? 1 : 0;
+                    case OleDbType.Date:
+                        return Convert.ToDateTime(Value).ToString("yyyy-MM-dd HH:mm:ss");
+                    case OleDbType.VarChar:
+                        return Convert.ToString(Value);
+                    default:
+                        return Value is DateTime ? ((DateTime)Value).ToString("yyyy-MM-dd HH:mm:ss") : Value;
+                }
+            }
+        }
+    }
+}
