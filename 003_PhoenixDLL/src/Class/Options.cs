@@ -98,7 +98,9 @@ namespace PhoenixDLL.Class
         ///<summary>Le fichier de la base de données</summary>
         public string Path { get; set; } = System.IO.Path.Combine(ApplicationPath.CommandPath, "Phoenix.mdb");
 
-        public PrinterSettings PrinterSettingsPrescritions { get; set; } = new PrinterSettings();
+        ///<summary>Nul tant qu'aucune imprimante n'est choisie : les réglages d'imprimante de Mono ne
+        /// se sérialisent pas</summary>
+        public PrinterSettings PrinterSettingsPrescritions { get; set; }
         public PrinterSettings PrinterSettingsMeetings { get; set; } = new PrinterSettings();
         public string PrintPrescriptionHeader { get; set; } = "";
         public Color SecondMeetingFadeColor { get; set; } = Color.LightGreen;

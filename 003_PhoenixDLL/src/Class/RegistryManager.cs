@@ -17,7 +17,7 @@ namespace PhoenixDLL.Class
         /// <summary>
         /// La clef principale où doivent se trouver toutes les sous-clef qui contiennent les info importante sur le programme
         /// </summary>
-        private static RegistryKey RKey = Registry.CurrentUser.OpenSubKey(RegistryPath, true);
+        private static RegistryKey RKey = Registry.CurrentUser.CreateSubKey(RegistryPath);
         #region Procédures Privés
         #region SET
 
