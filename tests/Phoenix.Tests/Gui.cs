@@ -89,6 +89,7 @@ namespace Phoenix.Tests
             foreach (Form lForm in Application.OpenForms)
                 lSeen.Add(lForm);
             List<Form> lAnswered = new List<Form>();
+            Exception lFailure = null;
             System.Windows.Forms.Timer lTimer = new System.Windows.Forms.Timer { Interval = 50 };
             lTimer.Tick += delegate
             {
@@ -99,7 +100,12 @@ namespace Phoenix.Tests
                     lSeen.Add(lForm);
                     Action<Form> lAnswer = _Answers[lAnswered.Count];
                     lAnswered.Add(lForm);
-                    lForm.BeginInvoke(lAnswer, lForm);
+                    lForm.BeginInvoke((Action)delegate
+                    {
+                        // A failed answer closes its form, so that the test goes on and reports it
+                        try { lAnswer(lForm); }
+                        catch (Exception ex) { lFailure = lFailure ?? ex; lForm.Close(); }
+                    });
                 }
             };
             lTimer.Start();
@@ -112,6 +118,8 @@ namespace Phoenix.Tests
                 lTimer.Stop();
                 lTimer.Dispose();
             }
+            if (lFailure != null)
+                throw new InvalidOperationException("An answer failed: " + lFailure.Message, lFailure);
             if (lAnswered.Count != _Answers.Length)
                 throw new InvalidOperationException(lAnswered.Count + " of " + _Answers.Length + " forms were shown");
             return lAnswered;
@@ -170,11 +178,18 @@ namespace Phoenix.Tests
             while (lRoot.Parent != null)
                 lRoot = lRoot.Parent;
             _Grid.SelectedGridItem = FindItem(lRoot, _Label);
-            foreach (Control lView in _Grid.Controls)
+            ClickEditorButton(_Grid);
+        }
+
+        static void ClickEditorButton(Control _Parent)
+        {
+            foreach (Control lView in _Parent.Controls)
             {
                 MethodInfo lClick = lView.GetType().GetMethod("DropDownButtonClicked", Any);
                 if (lClick != null)
                     lClick.Invoke(lView, new object[] { lView, EventArgs.Empty });
+                else
+                    ClickEditorButton(lView);
             }
         }
 
