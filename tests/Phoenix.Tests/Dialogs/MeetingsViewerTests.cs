@@ -80,7 +80,7 @@ namespace Phoenix.Tests.Dialogs
             MeetingSet lSet = new MeetingSet();
             lSet.Fill(lPatient.IDPatient);
             MeetingPrint lPrint = new MeetingPrint { PatientManager = lPatient, MeetingSet = lSet };
-            string lFolder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            string lFolder = Environment.GetEnvironmentVariable("PHOENIX_PDF_FOLDER");
             DateTime lBefore = DateTime.Now.AddSeconds(-1);
             lPrint.Print();
 
