@@ -171,7 +171,7 @@ namespace PhoenixMoney.GUI
             catch (Exception ex)
             {
                 MessageBox.Show("Impossible de sélectionner ce patient!\r\n" + ex.Message, "Asterisk", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                Log.Instance.Write(ex.Message, this, LogType.Errors);
+                Log.Instance.Write(ex.Message, this, LogType.Error);
             }
         }
 
@@ -236,7 +236,7 @@ namespace PhoenixMoney.GUI
                 catch (OleDbException ex)
                 {
                     MessageBox.Show("Erreur au niveau de la base de données: " + ex.Message, "Erreur", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    Log.Instance.Write(ex.Message, this, LogType.Errors);
+                    Log.Instance.Write(ex.Message, this, LogType.Error);
                 }
                 finally
                 {
@@ -309,7 +309,7 @@ namespace PhoenixMoney.GUI
             catch (Exception ex)
             {
                 MessageBox.Show("Une erreur est intervenue pendant la mise à jour.\r\n" + ex.Message, "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                Log.Instance.Write(ex.Message, "PhoenixMoney.GUI.fr_Main.btn_Pay_Click()", LogType.Errors);
+                Log.Instance.Write(ex.Message, "PhoenixMoney.GUI.fr_Main.btn_Pay_Click()", LogType.Error);
             }
             tb_DebtPayed.Text = "";
             tb_DebtPayed.Enabled = false;

@@ -136,4 +136,6 @@ INSERT INTO MSysQueries (Name, SQL) VALUES
 ('DELETE_TypeMedic', 'DELETE FROM Type_Medicament WHERE id_Type = @p1'),
 ('INSERT_Prescription', 'INSERT INTO Prescription (Id_patient, Id_Medicament, Rmq, Date_P) VALUES (@p1, @p2, @p3, @p4)'),
 ('UPDATE_Prescription', 'UPDATE Prescription SET Id_patient = @p1, Id_Medicament = @p2, Rmq = @p3, Date_P = @p4 WHERE id_Prescription = @p5'),
-('DELETE_Prescription', 'DELETE FROM Prescription WHERE id_Prescription = @p1');
+('DELETE_Prescription', 'DELETE FROM Prescription WHERE id_Prescription = @p1'),
+('SELECT_RendezVousNonPayes', 'SELECT r.id_Rdv, p.Nom, p.Prenom, r.Debut, r.Fin FROM RendezVous r INNER JOIN Patient p ON p.id_Patient = r.id_Patient WHERE r.a_paye = 0 AND r.Debut < @p1 ORDER BY r.Debut'),
+('SELECT_RendezVousNonPrestes', 'SELECT r.id_Rdv, p.Nom, p.Prenom, r.Debut, r.Fin FROM RendezVous r INNER JOIN Patient p ON p.id_Patient = r.id_Patient WHERE r.came_to_rdv = 0 AND r.Debut < @p1 ORDER BY r.Debut');
