@@ -29,6 +29,7 @@ namespace PhoenixMoney.GUI
         {
             InitializeComponent();
             this.tsMenu_Options.Visible = PhoenixDLL.Class.Options.Instance.OptionsMenuVisible;
+            this.tc_General.SelectedIndexChanged += new System.EventHandler(this.Frame_Enter);
         }
 
         #endregion

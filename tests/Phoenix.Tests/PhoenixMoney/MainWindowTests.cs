@@ -61,6 +61,8 @@ namespace Phoenix.Tests.PhoenixMoney
             Assert.Equal(2, lToday.Rows.Count);
             Assert.Equal(new[] { "Début", "Fin", "Nom", "Prénom" }, Visible(lToday));
             Assert.Equal("MARTIN", lToday.Rows[0].Cells["Nom"].Value);
+            Gui.Field<TabControl>(lMain, "tc_General").SelectedIndex = 1;
+            Gui.Pump(100);
             DataGridView lDebts = Grid(lMain, "dgv_Dettes");
             Assert.Equal(2, lDebts.Rows.Count);
             Assert.Equal(new[] { "Dette", "Nom", "Prénom" }, Visible(lDebts));
