@@ -14,7 +14,6 @@ namespace Utils.DataBase
         OleDbDataAdapter oDa;
 
         private bool vIsPreparedProcedure;
-        private bool vIsManagedPrepared = true;
         private Exception vOpenError;
         private string vDbPath;
 
@@ -129,7 +128,6 @@ namespace Utils.DataBase
 
         public override void PrepareProcedure(string _ProcedureName, bool _IsManagedConnection)
         {
-            this.vIsManagedPrepared = _IsManagedConnection;
             this.NewCommand(_ProcedureName, _IsManagedConnection, CommandType.StoredProcedure);
             this.vIsPreparedProcedure = true;
         }
