@@ -41,8 +41,7 @@ namespace System.Data.OleDb
 
         public object ExecuteScalar()
         {
-            object lValue = null;
-            Run(lCommand => { lValue = lCommand.ExecuteScalar(); return 0; });
+            object lValue = Run(lCommand => lCommand.ExecuteScalar());
             return lValue is long ? (object)Convert.ToInt32(lValue) : lValue;
         }
 
@@ -58,7 +57,7 @@ namespace System.Data.OleDb
         /// Opens the connection when it is closed, runs the command in SQLite's words and closes
         /// what it opened; an engine error becomes an OleDbException.
         /// </summary>
-        internal int Run(Func<SqliteCommand, int> _Action)
+        internal T Run<T>(Func<SqliteCommand, T> _Action)
         {
             bool lWasClosed = Connection.State != ConnectionState.Open;
             if (lWasClosed)

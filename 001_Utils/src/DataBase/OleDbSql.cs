@@ -49,7 +49,7 @@ namespace Utils.DataBase
         }
 
         /// <summary>
-        /// A new text command on a new connection when the connection is managed
+        /// A new command of the given type, on a new connection when the connection is managed
         /// </summary>
         private void NewCommand(string _SqlQuery, bool _IsManagedConnection, CommandType _Type)
         {
