@@ -29,7 +29,7 @@ namespace PhoenixMoney.GUI
         {
             InitializeComponent();
             this.tsMenu_Options.Visible = PhoenixDLL.Class.Options.Instance.OptionsMenuVisible;
-            this.tc_General.SelectedIndexChanged += new System.EventHandler(this.Frame_Enter);
+            this.tc_General.SelectedIndexChanged += delegate { RefreshDettes(); };
         }
 
         #endregion

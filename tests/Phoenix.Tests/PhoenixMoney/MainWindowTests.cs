@@ -93,6 +93,21 @@ namespace Phoenix.Tests.PhoenixMoney
         }
 
         [Fact]
+        public void TabChange_KeepsTheChosenMeeting()
+        {
+            fr_Main lMain = OpenWindow();
+            Gui.Modal(() => DoubleClickRow(Grid(lMain, "dgv_Today"), 1), Gui.MessageBox(t => { }));
+            Gui.Field<TabControl>(lMain, "tc_General").SelectedIndex = 1;
+            Gui.Field<TabControl>(lMain, "tc_General").SelectedIndex = 0;
+            Gui.Field<TextBox>(lMain, "tb_APayer").Text = "0";
+            Gui.Modal(() => Gui.Click(lMain, "Effectuer les modifications"), Gui.MessageBox(t => { }));
+            Assert.Equal(0, PatientManager.Create(2).Debt);
+            Assert.Equal(60, PatientManager.Create(1).Debt);
+            Assert.False(MeetingManager.Create(1).Came);
+            lMain.Close();
+        }
+
+        [Fact]
         public void Modifications_TakeThePaymentOffTheDebt()
         {
             fr_Main lMain = OpenWindow();
