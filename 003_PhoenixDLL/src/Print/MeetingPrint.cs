@@ -32,6 +32,8 @@ namespace PhoenixDLL.Print
 
         public MeetingPrint()
         {
+            // Chaque impression ou aperçu reprend au premier rendez-vous et à la première page
+            Document.BeginPrint += delegate { Index = 0; vIsFirstPage = true; };
         }
 
         /// <summary>

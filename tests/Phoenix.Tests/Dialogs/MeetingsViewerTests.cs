@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Drawing.Printing;
 using System.Windows.Forms;
 using Components.Agenda.Management.StructsEnums;
 using PhoenixDLL.Class;
@@ -32,8 +33,27 @@ namespace Phoenix.Tests.Dialogs
             return PatientManager.Create(lPatient.IDPatient);
         }
 
+        /// <summary>
+        /// Previews the viewer's document through its menu and returns the pages drawn
+        /// </summary>
+        static int Preview(fr_MeetingsViewer _Viewer, MeetingPrint _Print)
+        {
+            int lPages = 0;
+            bool lMore = true;
+            PrintPageEventHandler lCount = (s, e) => { lPages++; lMore = e.HasMorePages; };
+            _Print.Document.PrintPage += lCount;
+            Gui.Modal(() => Gui.Field<ToolStripMenuItem>(_Viewer, "imprimerToolStripMenuItem").PerformClick(), lPreview =>
+            {
+                Assert.IsType<PrintPreviewDialog>(lPreview);
+                Gui.Until(() => !lMore);
+                lPreview.Close();
+            });
+            _Print.Document.PrintPage -= lCount;
+            return lPages;
+        }
+
         [Fact]
-        public void Viewer_ListsInDateOrderAndPreviewsEveryPage()
+        public void Viewer_ListsInDateOrderPreviewsAndPrintsEveryMeeting()
         {
             PatientManager lPatient = PatientWithMeetings(45);
             fr_MeetingsViewer lViewer = new fr_MeetingsViewer();
@@ -44,16 +64,33 @@ namespace Phoenix.Tests.Dialogs
             Assert.Equal(lFirst.ToString(), lViewer.dgv_Results.Rows[0].Cells[0].Value);
 
             MeetingPrint lPrint = Gui.Field<MeetingPrint>(lViewer, "vMeetingPrint");
-            int lPages = 0;
-            bool lMore = true;
-            lPrint.Document.PrintPage += (s, e) => { lPages++; lMore = e.HasMorePages; };
-            Gui.Modal(() => Gui.Field<ToolStripMenuItem>(lViewer, "imprimerToolStripMenuItem").PerformClick(), lPreview =>
-            {
-                Assert.IsType<PrintPreviewDialog>(lPreview);
-                Gui.Until(() => !lMore);
-                lPreview.Close();
-            });
+            int lPages = Preview(lViewer, lPrint);
             Assert.True(lPages > 1);
+
+            // What the preview's Print button does; Mono's preview leaves its controller on the document
+            lPrint.Document.PrintController = new StandardPrintController();
+            string lFolder = Environment.GetEnvironmentVariable("PHOENIX_PDF_FOLDER");
+            DateTime lBefore = DateTime.Now.AddSeconds(-1);
+            lPrint.Print();
+
+            string lPdf = null;
+            Stopwatch lWatch = Stopwatch.StartNew();
+            while (lPdf == null && lWatch.ElapsedMilliseconds < 30000)
+            {
+                System.Threading.Thread.Sleep(200);
+                lPdf = Directory.Exists(lFolder) ? Directory.GetFiles(lFolder, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= lBefore) : null;
+            }
+            Assert.NotNull(lPdf);
+            System.Threading.Thread.Sleep(500);
+            string lText = Run("pdftotext", "-layout \"" + lPdf + "\" -");
+            MeetingSet lSet = Gui.Field<MeetingSet>(lViewer, "ms");
+            Assert.Contains(DateTime.Today.ToLongDateString().Split(',', ' ')[0], lText);
+            Assert.Matches(@"Rendez-vous de monsieur\s+Paul MOREL", lText);
+            Assert.Contains("1- " + lSet[0], lText);
+            Assert.Contains("45- " + lSet[44], lText);
+            Assert.Equal(lPages, lText.TrimEnd('\f').Split('\f').Length);
+
+            Assert.Equal(lPages, Preview(lViewer, lPrint));
             lViewer.Close();
         }
 
@@ -71,34 +108,6 @@ namespace Phoenix.Tests.Dialogs
             Assert.Equal(3, Gui.Field<MeetingPrint>(lViewer, "vMeetingPrint").Document.PrinterSettings.Copies);
             Options.Instance.PrinterSettingsMeetings.Copies = 1;
             lViewer.Close();
-        }
-
-        [Fact]
-        public void Print_WritesThePagesToThePdfQueue()
-        {
-            PatientManager lPatient = PatientWithMeetings(45);
-            MeetingSet lSet = new MeetingSet();
-            lSet.Fill(lPatient.IDPatient);
-            MeetingPrint lPrint = new MeetingPrint { PatientManager = lPatient, MeetingSet = lSet };
-            string lFolder = Environment.GetEnvironmentVariable("PHOENIX_PDF_FOLDER");
-            DateTime lBefore = DateTime.Now.AddSeconds(-1);
-            lPrint.Print();
-
-            string lPdf = null;
-            Stopwatch lWatch = Stopwatch.StartNew();
-            while (lPdf == null && lWatch.ElapsedMilliseconds < 30000)
-            {
-                System.Threading.Thread.Sleep(200);
-                lPdf = Directory.Exists(lFolder) ? Directory.GetFiles(lFolder, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= lBefore) : null;
-            }
-            Assert.NotNull(lPdf);
-            System.Threading.Thread.Sleep(500);
-            string lText = Run("pdftotext", "-layout \"" + lPdf + "\" -");
-            Assert.Contains(DateTime.Today.ToLongDateString().Split(',', ' ')[0], lText);
-            Assert.Matches(@"Rendez-vous de monsieur\s+Paul MOREL", lText);
-            Assert.Contains("1- " + lSet[0], lText);
-            Assert.Contains("45- " + lSet[44], lText);
-            Assert.True(lText.TrimEnd('\f').Split('\f').Length > 1);
         }
 
         static string Run(string _File, string _Arguments)
