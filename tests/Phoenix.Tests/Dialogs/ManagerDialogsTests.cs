@@ -87,9 +87,11 @@ namespace Phoenix.Tests.Dialogs
                 }));
             Assert.Equal(lType.ID, lDrug.DrugsType.ID);
             Assert.Equal(lType.ID, Convert.ToInt32(TestDatabase.Scalar("SELECT id_Type FROM Medicament WHERE id_Medicament = " + lDrug.ID)));
+            lDrug = DrugsManager.Create(lDrug.ID);
             lDrug.Name = "Arnica 9CH";
             Run(new fr_DrugsManager { Use = Use.Update, Manager = lDrug }, g => { });
             Assert.Equal("Arnica 9CH", DrugsManager.Create(lDrug.ID).Name);
+            Assert.Equal("Granules", DrugsManager.Create(lDrug.ID).DrugsType.Type);
             Run(new fr_DrugsManager { Use = Use.Delete, Manager = lDrug }, g => { });
             Assert.Equal(0, Count("Medicament"));
         }

@@ -129,6 +129,7 @@ namespace PhoenixDLL.Class.Managers
                     dm.ID = (int)ds.Tables[0].Rows[0]["id_Medicament"];
                     dm.Name = (string)ds.Tables[0].Rows[0]["Nom"];
                     dm.Remark = (string)ds.Tables[0].Rows[0]["Rmq"];
+                    dm.DrugsType = DrugsTypeManager.Create((int)ds.Tables[0].Rows[0]["id_Type"]);
                     return dm;
                 }
 
