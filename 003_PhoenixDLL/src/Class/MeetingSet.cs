@@ -41,7 +41,7 @@ namespace PhoenixDLL.Class
                 _Value.IDMeeting = (int)i;
 
                 PatientManager PM = PatientManager.Create(_Value.IDPatient);
-                PM.UpdateDebt(_Value.Honoraire);
+                PM.UpdateDebt((int)PM.Debt + _Value.Honoraire);
                 base.Add(_Value);
             }
             catch (Exception e)

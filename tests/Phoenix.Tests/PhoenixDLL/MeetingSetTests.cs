@@ -29,7 +29,7 @@ namespace Phoenix.Tests.PhoenixDLL
             lSet.Add(Row(lPatient, 12, "Second"));
             lSet.Add(Row(lPatient, 3, "Premier"));
             lSet.Add(Row(lOther, 5, "Autre"));
-            Assert.Equal(40, PatientManager.Create(lPatient.IDPatient).Debt);
+            Assert.Equal(80, PatientManager.Create(lPatient.IDPatient).Debt);
             Assert.True(lSet[0].IDMeeting > 0);
 
             MeetingSet lAll = new MeetingSet();
@@ -55,7 +55,7 @@ namespace Phoenix.Tests.PhoenixDLL
             lMine.Remove(lChanged);
             Assert.Equal(1, lMine.Count);
             Assert.Throws<Exception>(() => MeetingManager.Create(lChanged.IDMeeting));
-            Assert.Equal(0, PatientManager.Create(lPatient.IDPatient).Debt);
+            Assert.Equal(40, PatientManager.Create(lPatient.IDPatient).Debt);
         }
 
         [Fact]
