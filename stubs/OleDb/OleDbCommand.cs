@@ -54,10 +54,28 @@ namespace System.Data.OleDb
         }
 
         /// <summary>
+        /// Runs the work in a finally block: Jet works in native code, where a Thread.Abort (the
+        /// seekers' way to drop a search) waits until the engine returns, and Mono too defers an
+        /// abort there; elsewhere Mono.Data.Sqlite and DataTable wrap it into other exceptions.
+        /// </summary>
+        internal T Run<T>(Func<SqliteCommand, T> _Action)
+        {
+            T lResult = default(T);
+            try
+            {
+            }
+            finally
+            {
+                lResult = RunNow(_Action);
+            }
+            return lResult;
+        }
+
+        /// <summary>
         /// Opens the connection when it is closed, runs the command in SQLite's words and closes
         /// what it opened; an engine error becomes an OleDbException.
         /// </summary>
-        internal T Run<T>(Func<SqliteCommand, T> _Action)
+        private T RunNow<T>(Func<SqliteCommand, T> _Action)
         {
             bool lWasClosed = Connection.State != ConnectionState.Open;
             if (lWasClosed)

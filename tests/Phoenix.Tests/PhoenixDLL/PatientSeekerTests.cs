@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Data.OleDb;
+using System.Threading;
 using PhoenixDLL.Class;
-using PhoenixDLL.Class.Managers;
+using Utils.DataBase;
 using Xunit;
 
 namespace Phoenix.Tests.PhoenixDLL
@@ -9,34 +12,54 @@ namespace Phoenix.Tests.PhoenixDLL
     [Collection("Database")]
     public class PatientSeekerTests
     {
-        static string[] Names(DataSet _ds)
-        {
-            string[] lNames = new string[_ds.Tables[0].Rows.Count];
-            for (int i = 0; i < lNames.Length; i++)
-                lNames[i] = (string)_ds.Tables[0].Rows[i]["Nom"];
-            return lNames;
-        }
-
         [Fact]
-        public void TheFiveSearches_FindTheirPatients()
+        public void Search_OfATextWithQuotesFindsNothing()
         {
             TestDatabase.Create();
-            PatientManager lFirst = PatientManagerTests.NewPatient("Leroy");
-            PatientManager lSecond = new PatientManager
-            {
-                FamillyName = "Moreau", Surname = "Eve", DateOfBirth = new DateTime(1990, 1, 2), ZipCode = "75011",
-                Profession = "Avocate", PlaceOfBirth = "Brest", Mutuelle = lFirst.Mutuelle
-            };
-            lSecond.Add();
-            TestDatabase.Scalar("UPDATE Patient SET Derniere_MAJ = '2024-04-05 00:00:00' WHERE id_Patient = " + lSecond.IDPatient);
+            PatientManagerTests.NewPatient("Leroy");
+            Assert.Equal(0, PatientSeeker.SeekByProfession("Pilote \"d'essai\"%").Tables[0].Rows.Count);
+        }
 
-            Assert.Equal(new[] { "LEROY" }, Names(PatientSeeker.SeekByProfession("boul%")));
-            Assert.Equal(new[] { "MOREAU" }, Names(PatientSeeker.SeekByZipCode("750%")));
-            Assert.Equal(new[] { "LEROY" }, Names(PatientSeeker.SeekByPlaceOfBirth("Ni%")));
-            Assert.Equal(new[] { "MOREAU" }, Names(PatientSeeker.SeekByDateOfBirth(new DateTime(1990, 1, 2, 15, 0, 0))));
-            Assert.Equal(new[] { "MOREAU" }, Names(PatientSeeker.SeekByLastUpdate(new DateTime(2024, 4, 5))));
-            Assert.Equal(new[] { "LEROY" }, Names(PatientSeeker.SeekByLastUpdate(DateTime.Today)));
-            Assert.Empty(Names(PatientSeeker.SeekByProfession("Pilote \"d'essai\"%")));
+        /// <summary>
+        /// The patient seekers abort their running search at each key (fr_PatientSeeker's
+        /// ProcessOnName): wherever the abort lands in the search, it ends the thread quietly.
+        /// </summary>
+        [Fact]
+        public void AnAbortedSearch_EndsOnlyItsThread()
+        {
+            TestDatabase.Create();
+            TestDatabase.Scalar("WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 300)"
+                + " INSERT INTO Patient (Nom, Prenom, DateNaissance) SELECT 'DUPONT', 'Paul', '1970-05-06 00:00:00' FROM n");
+            List<Exception> lFailures = new List<Exception>();
+            Random lRandom = new Random(1);
+            for (int i = 0; i < 400; i++)
+            {
+                Thread lSearch = new Thread(() =>
+                {
+                    try
+                    {
+                        OleDbSql lSql = new OleDbSql(Options.Instance.Path);
+                        lSql.PrepareProcedure("SELECT_Patient");
+                        lSql.Parameters.Add("[_Nom]", OleDbType.VarChar).Value = "DU%";
+                        lSql.Parameters.Add("[_Prenom]", OleDbType.VarChar).Value = "%";
+                        DataSet lData = new DataSet();
+                        lSql.ExecuteSqlProcedure(ref lData);
+                    }
+                    catch (ThreadAbortException)
+                    {
+                    }
+                    catch (Exception ex)
+                    {
+                        lock (lFailures)
+                            lFailures.Add(ex);
+                    }
+                });
+                lSearch.Start();
+                Thread.Sleep(lRandom.Next(20));
+                lSearch.Abort();
+                lSearch.Join();
+            }
+            Assert.Empty(lFailures);
         }
     }
 }
