@@ -17,7 +17,7 @@ namespace PhoenixDLL.Class
         /// <summary>
         /// La clef principale où doivent se trouver toutes les sous-clef qui contiennent les info importante sur le programme
         /// </summary>
-        private static RegistryKey RKey = Registry.CurrentUser.CreateSubKey(RegistryPath);
+        private static RegistryKey RKey = Registry.CurrentUser.OpenSubKey(RegistryPath, true);
         #region Procédures Privés
         #region SET
 
@@ -26,6 +26,7 @@ namespace PhoenixDLL.Class
         /// </summary>
         private static void ResetPath()
         {
+            RKey = Registry.CurrentUser.CreateSubKey(RegistryPath);
             RKey.SetValue("Path", Paths.CommandPath);
         }
         /// <summary>

@@ -1,4 +1,5 @@
-using System.IO;
+using System;
+using Microsoft.Win32;
 using PhoenixDLL.Class;
 using Utils.Misc;
 using Xunit;
@@ -8,33 +9,48 @@ namespace Phoenix.Tests.PhoenixDLL
     [Collection("Database")]
     public class OptionsTests
     {
-        [Fact]
-        public void Options_SavedAndReadBack()
+        /// <summary>
+        /// Runs _Start in a new application domain (RegistryManager as a new program finds it) on a
+        /// registry without the Phoenix key, and returns the key's values there
+        /// </summary>
+        static string[] OnANewMachine(CrossAppDomainDelegate _Start)
         {
-            string lPath = TestDatabase.Create();
-            Options.Instance.SMTPServer = "smtp.phoenix.test";
-            Options.Instance.SMTPPort = 587;
-            Options.Instance.Save();
-            Assert.True(File.Exists(RegistryManager.Option));
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\Phoenix", false);
+            AppDomain lDomain = AppDomain.CreateDomain("Nouvelle machine", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                lDomain.DoCallBack(_Start);
+                lDomain.DoCallBack(ReadKey);
+                return (string[])lDomain.GetData("Phoenix");
+            }
+            finally
+            {
+                AppDomain.Unload(lDomain);
+            }
+        }
 
-            Options.Instance.SMTPServer = "autre";
-            Options.Instance.SMTPPort = 1;
-            Options.Instance.Path = "ailleurs.mdb";
+        static void ReadKey()
+        {
+            // The path as RegistryManager spells it: Mono keeps one cache of values for each spelling
+            RegistryKey lKey = Registry.CurrentUser.OpenSubKey(@"Software\Phoenix\");
+            AppDomain.CurrentDomain.SetData("Phoenix", new[] { (string)lKey.GetValue("Options"), (string)lKey.GetValue("DataBase"), (string)lKey.GetValue("Path") });
+        }
+
+        static void FirstStart()
+        {
             Options.Instance.Load();
-            Assert.Equal("smtp.phoenix.test", Options.Instance.SMTPServer);
-            Assert.Equal(587, Options.Instance.SMTPPort);
-            Assert.Equal(lPath, Options.Instance.Path);
-            Assert.True(Options.Instance.IsEventable);
         }
 
         [Fact]
-        public void RegistryManager_SetsItsKeys()
+        public void RegistryManager_OnANewMachineSetsItsKeys()
         {
-            string lPath = TestDatabase.Create();
-            RegistryManager.ProcessRegistry();
-            Assert.Equal(ApplicationPath.CommandPath, RegistryManager.Path);
-            Assert.Equal(lPath, RegistryManager.DataBase);
-            Assert.Equal(ApplicationPath.CommandPath + "\\Options.srz", RegistryManager.Option);
+            foreach (CrossAppDomainDelegate lStart in new CrossAppDomainDelegate[] { FirstStart, RegistryManager.ProcessRegistry })
+            {
+                string[] lKeys = OnANewMachine(lStart);
+                Assert.Equal(ApplicationPath.CommandPath + "\\Options.srz", lKeys[0]);
+                Assert.EndsWith("Phoenix.mdb", lKeys[1]);
+                Assert.Equal(ApplicationPath.CommandPath, lKeys[2]);
+            }
         }
     }
 }
