@@ -1,6 +1,7 @@
 // Stand-in for the Microsoft Jet OLE DB provider (System.Data.OleDb), which does not exist under
 // Mono: the connection opens the database file named by Data Source through SQLite
-// (Mono.Data.Sqlite) and, like Jet, fails when that file does not exist.
+// (Mono.Data.Sqlite) and, like Jet, raises an OleDbException when that file does not exist or
+// is no database.
 using System.Data;
 using System.IO;
 using System.Reflection;
@@ -56,7 +57,14 @@ namespace System.Data.OleDb
             if (!File.Exists(lPath))
                 throw Error("Could not find file '" + lPath + "'.");
             Sqlite = new SqliteConnection("Data Source=" + lPath);
-            Sqlite.Open();
+            try
+            {
+                Sqlite.Open();
+            }
+            catch (SqliteException ex)
+            {
+                throw Error(ex.Message);
+            }
         }
 
         public void Close()

@@ -71,6 +71,18 @@ namespace Phoenix.Tests.PhoenixMoney
         }
 
         [Fact]
+        public void Start_OnAFileThatIsNoDatabase_SaysSo()
+        {
+            string lPath = TestDatabase.Create();
+            System.IO.File.WriteAllText(lPath, "Ceci n'est pas une base de données.");
+            fr_Main lMain = new fr_Main();
+            string lMessage = null;
+            Gui.Modal(() => lMain.Show(), lItself => { }, Gui.MessageBox(t => lMessage = t), Gui.MessageBox(t => { }));
+            Assert.StartsWith("Erreur au niveau de la base de données: ", lMessage);
+            lMain.Close();
+        }
+
+        [Fact]
         public void DoubleClickOnAMeeting_ShowsThePatientsState()
         {
             fr_Main lMain = OpenWindow();
