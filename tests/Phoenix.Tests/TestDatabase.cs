@@ -29,9 +29,10 @@ namespace Phoenix.Tests
         }
 
         /// <summary>
-        /// Runs SQL on the test database directly, for checks and set-up
+        /// Runs SQL on the test database directly, for checks and set-up; the values are bound to
+        /// @p1, @p2, ...
         /// </summary>
-        public static object Scalar(string _Sql)
+        public static object Scalar(string _Sql, params object[] _Values)
         {
             using (SqliteConnection lConnection = new SqliteConnection("Data Source=" + Options.Instance.Path))
             {
@@ -39,6 +40,8 @@ namespace Phoenix.Tests
                 using (SqliteCommand lCommand = lConnection.CreateCommand())
                 {
                     lCommand.CommandText = _Sql;
+                    for (int i = 0; i < _Values.Length; i++)
+                        lCommand.Parameters.AddWithValue("@p" + (i + 1), _Values[i]);
                     return lCommand.ExecuteScalar();
                 }
             }

@@ -86,7 +86,7 @@ namespace Phoenix.Tests.Dialogs
                     Gui.DoubleClick(lRows);
                 }));
             Assert.Equal(lType.ID, lDrug.DrugsType.ID);
-            Assert.Equal(lType.ID, Convert.ToInt32(TestDatabase.Scalar("SELECT id_Type FROM Medicament WHERE id_Medicament = " + lDrug.ID)));
+            Assert.Equal(lType.ID, Convert.ToInt32(TestDatabase.Scalar("SELECT id_Type FROM Medicament WHERE id_Medicament = @p1", lDrug.ID)));
             lDrug = DrugsManager.Create(lDrug.ID);
             lDrug.Name = "Arnica 9CH";
             Run(new fr_DrugsManager { Use = Use.Update, Manager = lDrug }, g => { });
@@ -132,7 +132,7 @@ namespace Phoenix.Tests.Dialogs
                     Gui.DoubleClick(lSeeker.dgv_Results);
                 }));
             Assert.Equal(lPatient.IDPatient, lMeeting.Patient.IDPatient);
-            lMeeting.IDMeeting = Convert.ToInt32(TestDatabase.Scalar("SELECT id_Rdv FROM RendezVous WHERE id_Patient = " + lPatient.IDPatient));
+            lMeeting.IDMeeting = Convert.ToInt32(TestDatabase.Scalar("SELECT id_Rdv FROM RendezVous WHERE id_Patient = @p1", lPatient.IDPatient));
             lMeeting.Title = "Contrôle";
             Run(new fr_MeetingManager { Use = Use.Update, MeetingManager = lMeeting }, g => { });
             Assert.Equal("Contrôle", MeetingManager.Create(lMeeting.IDMeeting).Title);

@@ -27,8 +27,8 @@ namespace Phoenix.Tests.Dialogs
             for (int i = _Count - 1; i >= 0; i--)
             {
                 DateTime lStart = new DateTime(2025, 1, 1, 9, 0, 0).AddDays(i);
-                TestDatabase.Scalar("INSERT INTO RendezVous (id_Patient, Debut, Fin) VALUES (" + lPatient.IDPatient + ", '"
-                    + lStart.ToString("yyyy-MM-dd HH:mm:ss") + "', '" + lStart.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss") + "')");
+                TestDatabase.Scalar("INSERT INTO RendezVous (id_Patient, Debut, Fin) VALUES (@p1, @p2, @p3)",
+                    lPatient.IDPatient, lStart.ToString("yyyy-MM-dd HH:mm:ss"), lStart.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss"));
             }
             return PatientManager.Create(lPatient.IDPatient);
         }

@@ -17,7 +17,7 @@ namespace Phoenix.Tests.Dialogs
         {
             TestDatabase.Create();
             PatientManager lMartin = PatientManagerTests.NewPatient("Martin");
-            TestDatabase.Scalar("UPDATE Patient SET FicheMedicale = 'Fiche de Paul', HE = 'Huiles' WHERE id_Patient = " + lMartin.IDPatient);
+            TestDatabase.Scalar("UPDATE Patient SET FicheMedicale = 'Fiche de Paul', HE = 'Huiles' WHERE id_Patient = @p1", lMartin.IDPatient);
             PatientManagerTests.NewPatient("Dubois");
             fr_PatientSeeker lSeeker = new fr_PatientSeeker();
             lSeeker.Show();
@@ -108,7 +108,7 @@ namespace Phoenix.Tests.Dialogs
         {
             TestDatabase.Create();
             PatientManager lLeroy = PatientManagerTests.NewPatient("Leroy");
-            TestDatabase.Scalar("UPDATE Patient SET Kinergetique = 'Séances' WHERE id_Patient = " + lLeroy.IDPatient);
+            TestDatabase.Scalar("UPDATE Patient SET Kinergetique = 'Séances' WHERE id_Patient = @p1", lLeroy.IDPatient);
             fr_DeepPatientSeeker lSeeker = new fr_DeepPatientSeeker();
             lSeeker.Show();
             DataGridView lGrid = Gui.Field<DataGridView>(lSeeker, "dgv_Result");

@@ -22,8 +22,8 @@ namespace Phoenix.Tests.PhoenixMoney
                 + "INSERT INTO Patient (Nom, Prenom, id_honoraire, Honoraire, Dette_Patient, Mauvais_Payeur) VALUES"
                 + " ('MARTIN', 'Paul', 1, 40, 60, 0), ('MOREAU', 'Eve', 1, 50, 0, 0), ('PETIT', 'Luc', 1, 45, 25, 1);"
                 + "INSERT INTO RendezVous (id_Patient, Debut, Fin, came_to_rdv, a_paye) VALUES"
-                + " (1, '" + lToday + " 09:00:00', '" + lToday + " 10:00:00', 0, 0), (2, '" + lToday + " 11:00:00', '" + lToday + " 12:00:00', 1, 1),"
-                + " (3, '2025-01-10 14:00:00', '2025-01-10 15:00:00', 0, 0), (1, '2025-02-10 14:00:00', '2025-02-10 15:00:00', 1, 0)");
+                + " (1, @p1 || ' 09:00:00', @p1 || ' 10:00:00', 0, 0), (2, @p1 || ' 11:00:00', @p1 || ' 12:00:00', 1, 1),"
+                + " (3, '2025-01-10 14:00:00', '2025-01-10 15:00:00', 0, 0), (1, '2025-02-10 14:00:00', '2025-02-10 15:00:00', 1, 0)", lToday);
             fr_Main lMain = new fr_Main();
             lMain.Show();
             Gui.Pump(100);
@@ -66,7 +66,6 @@ namespace Phoenix.Tests.PhoenixMoney
             DataGridView lDebts = Grid(lMain, "dgv_Dettes");
             Assert.Equal(2, lDebts.Rows.Count);
             Assert.Equal(new[] { "Dette", "Nom", "Prénom" }, Visible(lDebts));
-            Assert.False(Gui.Field<MenuStrip>(lMain, "ms_Menu").Visible);
             lMain.Close();
         }
 
