@@ -11,7 +11,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
 {
-    public class OleDbConnection : IDisposable
+    public class OleDbConnection
     {
         private string vConnectionString;
         internal SqliteConnection Sqlite;
@@ -24,12 +24,6 @@ namespace System.Data.OleDb
         public OleDbConnection(string _ConnectionString)
         {
             vConnectionString = _ConnectionString;
-        }
-
-        public string ConnectionString
-        {
-            get { return vConnectionString; }
-            set { vConnectionString = value; }
         }
 
         /// <summary>
@@ -51,8 +45,6 @@ namespace System.Data.OleDb
 
         public void Open()
         {
-            if (State == ConnectionState.Open)
-                throw new InvalidOperationException("The connection is already open.");
             string lPath = DataSource.Replace('\\', Path.DirectorySeparatorChar);
             if (!File.Exists(lPath))
                 throw Error("Could not find file '" + lPath + "'.");
@@ -74,11 +66,6 @@ namespace System.Data.OleDb
                 Sqlite.Close();
                 Sqlite = null;
             }
-        }
-
-        public void Dispose()
-        {
-            Close();
         }
 
         /// <summary>

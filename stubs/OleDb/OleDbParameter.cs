@@ -1,19 +1,15 @@
 // Stand-in for the Microsoft Jet OLE DB provider: a command parameter. Jet binds parameters by
-// position, so the name is kept but never matched.
+// position, so its name is not kept.
 namespace System.Data.OleDb
 {
     public class OleDbParameter
     {
-        public OleDbParameter(string _Name, OleDbType _Type, int _Size)
+        public OleDbParameter(OleDbType _Type)
         {
-            ParameterName = _Name;
             OleDbType = _Type;
-            Size = _Size;
         }
 
-        public string ParameterName { get; set; }
         public OleDbType OleDbType { get; set; }
-        public int Size { get; set; }
         public object Value { get; set; }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace System.Data.OleDb
 
         public OleDbParameter Add(string _Name, OleDbType _Type, int _Size)
         {
-            OleDbParameter lParameter = new OleDbParameter(_Name, _Type, _Size);
+            OleDbParameter lParameter = new OleDbParameter(_Type);
             Add(lParameter);
             return lParameter;
         }
