@@ -9,13 +9,16 @@ namespace PhoenixMoney.GUI
     /// </summary>
     public class fr_About : Form
     {
+        /// <summary>
+        /// Crée la boîte avec le nom et la version du programme
+        /// </summary>
         public fr_About()
         {
             Label lbl_About = new Label();
             lbl_About.Dock = DockStyle.Fill;
             lbl_About.TextAlign = ContentAlignment.MiddleCenter;
-            AssemblyName lName = typeof(fr_About).Assembly.GetName();
-            lbl_About.Text = lName.Name + "\r\nVersion " + lName.Version;
+            AssemblyName name = typeof(fr_About).Assembly.GetName();
+            lbl_About.Text = name.Name + "\r\nVersion " + name.Version;
             Button btn_OK = new Button();
             btn_OK.Text = "OK";
             btn_OK.Dock = DockStyle.Bottom;

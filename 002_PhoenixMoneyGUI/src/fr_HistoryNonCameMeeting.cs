@@ -12,7 +12,13 @@ namespace PhoenixMoney.GUI
     /// </summary>
     public enum FrameUse
     {
+        /// <summary>
+        /// Les rendez-vous non payés
+        /// </summary>
         UnpayedMeetings,
+        /// <summary>
+        /// Les rendez-vous non prestés
+        /// </summary>
         UncameMeetings
     }
 
@@ -21,9 +27,18 @@ namespace PhoenixMoney.GUI
     /// </summary>
     public class fr_HistoryNonCameMeeting : Form
     {
+        /// <summary>
+        /// La grille des rendez-vous
+        /// </summary>
         public DataGridView dgv_History;
+        /// <summary>
+        /// Classe de gestion de la base de donnée
+        /// </summary>
         private OleDbSql SqlManager = new OleDbSql(PhoenixDLL.Class.Options.Instance.Path);
 
+        /// <summary>
+        /// Construit la grille
+        /// </summary>
         public fr_HistoryNonCameMeeting()
         {
             dgv_History = new DataGridView();
@@ -39,8 +54,14 @@ namespace PhoenixMoney.GUI
             Load += new EventHandler(Frame_Load);
         }
 
+        /// <summary>
+        /// Les rendez-vous que montre l'historique
+        /// </summary>
         public FrameUse FrameUse { get; set; }
 
+        /// <summary>
+        /// Evènement du chargement : liste les rendez-vous passés selon FrameUse
+        /// </summary>
         void Frame_Load(object sender, EventArgs e)
         {
             DataSet ds = new DataSet();

@@ -13,9 +13,12 @@ namespace PhoenixDLL.Class
     /// </summary>
     public class Options
     {
+        ///<summary>L'instance unique</summary>
         private static Options refOptions;
+        ///<summary>Verrou de la création de l'instance</summary>
         private static readonly object vLock = new object();
 
+        ///<summary>Seule Instance crée les options</summary>
         protected Options()
         {
         }
@@ -41,6 +44,7 @@ namespace PhoenixDLL.Class
             }
         }
 
+        ///<summary>L'instance unique (comme Instance)</summary>
         public static Options GetInstance()
         {
             return Instance;
@@ -49,21 +53,21 @@ namespace PhoenixDLL.Class
         ///<summary>Relit les options depuis leur fichier, s'il existe</summary>
         public void Load()
         {
-            string lFile = RegistryManager.Option;
-            if (!File.Exists(lFile))
+            string file = RegistryManager.Option;
+            if (!File.Exists(file))
                 return;
-            using (FileStream lStream = File.OpenRead(lFile))
+            using (FileStream stream = File.OpenRead(file))
             {
-                ((SavedOptions)new BinaryFormatter().Deserialize(lStream)).Undo();
+                ((SavedOptions)new BinaryFormatter().Deserialize(stream)).Undo();
             }
         }
 
         ///<summary>Enregistre les options actuelles dans leur fichier</summary>
         public void Save()
         {
-            using (FileStream lStream = File.Create(RegistryManager.Option))
+            using (FileStream stream = File.Create(RegistryManager.Option))
             {
-                new BinaryFormatter().Serialize(lStream, new SavedOptions());
+                new BinaryFormatter().Serialize(stream, new SavedOptions());
             }
         }
 

@@ -10,15 +10,21 @@ namespace PhoenixDLL.Editors
     /// </summary>
     class UIDrugsEditor : UITypeEditor
     {
+        /// <summary>
+        /// L'éditeur ouvre une boîte modale
+        /// </summary>
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
         {
             return UITypeEditorEditStyle.Modal;
         }
 
+        /// <summary>
+        /// Ouvre la boîte et donne la valeur choisie, ou l'ancienne
+        /// </summary>
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            int lID = UIDrugsTypeEditor.PickRow("SELECT * FROM Medicament ORDER BY Nom", "id_Medicament", "Nom", "Médicaments");
-            return lID > 0 ? DrugsManager.Create(lID) : value;
+            int id = UIDrugsTypeEditor.PickRow("SELECT * FROM Medicament ORDER BY Nom", "id_Medicament", "Nom", "Médicaments");
+            return id > 0 ? DrugsManager.Create(id) : value;
         }
     }
 }

@@ -15,15 +15,21 @@ namespace PhoenixDLL.Editors
     /// </summary>
     class UIDrugsTypeEditor : UITypeEditor
     {
+        /// <summary>
+        /// L'éditeur ouvre une boîte modale
+        /// </summary>
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
         {
             return UITypeEditorEditStyle.Modal;
         }
 
+        /// <summary>
+        /// Ouvre la boîte et donne la valeur choisie, ou l'ancienne
+        /// </summary>
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            int lID = PickRow("SELECT * FROM Type_Medicament ORDER BY Type", "id_Type", "Type", "Types de médicament");
-            return lID > 0 ? DrugsTypeManager.Create(lID) : value;
+            int id = PickRow("SELECT * FROM Type_Medicament ORDER BY Type", "id_Type", "Type", "Types de médicament");
+            return id > 0 ? DrugsTypeManager.Create(id) : value;
         }
 
         /// <summary>
@@ -34,17 +40,17 @@ namespace PhoenixDLL.Editors
         {
             DataSet ds = new DataSet();
             new OleDbSql(Options.Instance.Path).ExecuteSql(_Sql, ref ds);
-            fr_RootSeeker lSeeker = new fr_RootSeeker();
-            lSeeker.Text = _Title;
-            lSeeker.dgv_Results.DataSource = ds.Tables[0];
-            lSeeker.Load += delegate
+            fr_RootSeeker frSeeker = new fr_RootSeeker();
+            frSeeker.Text = _Title;
+            frSeeker.dgv_Results.DataSource = ds.Tables[0];
+            frSeeker.Load += delegate
             {
-                foreach (DataGridViewColumn lColumn in lSeeker.dgv_Results.Columns)
-                    lColumn.Visible = lColumn.Name == _NameColumn;
+                foreach (DataGridViewColumn column in frSeeker.dgv_Results.Columns)
+                    column.Visible = column.Name == _NameColumn;
             };
-            if (lSeeker.ShowDialog() != DialogResult.OK)
+            if (frSeeker.ShowDialog() != DialogResult.OK)
                 return -1;
-            return (int)lSeeker.dgv_Results.SelectedRows[0].Cells[_IDColumn].Value;
+            return (int)frSeeker.dgv_Results.SelectedRows[0].Cells[_IDColumn].Value;
         }
     }
 }

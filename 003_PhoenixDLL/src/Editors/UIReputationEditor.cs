@@ -11,21 +11,30 @@ namespace PhoenixDLL.Editors
     /// </summary>
     class UIReputationEditor : UITypeEditor
     {
+        /// <summary>
+        /// L'éditeur ouvre une boîte modale
+        /// </summary>
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
         {
             return UITypeEditorEditStyle.Modal;
         }
 
+        /// <summary>
+        /// La valeur ne se dessine pas
+        /// </summary>
         public override bool GetPaintValueSupported(ITypeDescriptorContext context)
         {
             return false;
         }
 
+        /// <summary>
+        /// Ouvre la boîte et donne la valeur choisie, ou l'ancienne
+        /// </summary>
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            fr_ReputationSeeker r_ReputationSeeker = new fr_ReputationSeeker();
-            if (r_ReputationSeeker.ShowDialog() == DialogResult.OK)
-                value = r_ReputationSeeker.SelectedItem;
+            fr_ReputationSeeker frReputationSeeker = new fr_ReputationSeeker();
+            if (frReputationSeeker.ShowDialog() == DialogResult.OK)
+                value = frReputationSeeker.SelectedItem;
             return value;
         }
     }

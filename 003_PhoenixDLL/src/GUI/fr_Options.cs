@@ -9,8 +9,14 @@ namespace PhoenixDLL.GUI
     /// </summary>
     public class fr_Options : fr_RootManager
     {
+        /// <summary>
+        /// Les valeurs des options à l'ouverture
+        /// </summary>
         private SavedOptions vSavedOptions = new SavedOptions();
 
+        /// <summary>
+        /// Crée la boîte sur les options courantes
+        /// </summary>
         public fr_Options()
         {
             pg_PropertyGrid.SelectedObject = Options.Instance;
@@ -18,12 +24,18 @@ namespace PhoenixDLL.GUI
             Text = "Options";
         }
 
+        /// <summary>
+        /// Enregistre les options
+        /// </summary>
         protected override void ProcessOK()
         {
             Options.Instance.Save();
             DialogResult = DialogResult.OK;
         }
 
+        /// <summary>
+        /// A la fermeture sans OK, remet les valeurs d'avant
+        /// </summary>
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             if (DialogResult != DialogResult.OK)

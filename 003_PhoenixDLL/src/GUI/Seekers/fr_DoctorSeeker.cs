@@ -13,12 +13,30 @@ namespace PhoenixDLL.GUI.Seekers
     /// </summary>
     public class fr_DoctorSeeker : fr_RootSeeker
     {
+        /// <summary>
+        /// Le médecin sélectionné
+        /// </summary>
         private DoctorManager vDoctorManager = new DoctorManager();
+        /// <summary>
+        /// Le nom cherché
+        /// </summary>
         public TextBox tb_Name;
+        /// <summary>
+        /// Le prénom cherché
+        /// </summary>
         public TextBox tb_Surname;
+        /// <summary>
+        /// Ne cherche que les médecins traitants
+        /// </summary>
         public CheckBox cb_Medecin;
+        /// <summary>
+        /// Ne cherche que les homéopathes
+        /// </summary>
         public CheckBox cb_Homeo;
 
+        /// <summary>
+        /// Construit les champs de recherche
+        /// </summary>
         public fr_DoctorSeeker()
         {
             tb_Name = new TextBox();
@@ -49,11 +67,17 @@ namespace PhoenixDLL.GUI.Seekers
             Text = "Recherche de médecins";
         }
 
+        /// <summary>
+        /// Evènement du changement d'un critère : relance la recherche
+        /// </summary>
         private void Event_Changed(object sender, EventArgs e)
         {
             RefreshDGV();
         }
 
+        /// <summary>
+        /// Lance la recherche dans un thread, en arrêtant celle en cours
+        /// </summary>
         protected override void RefreshDGV()
         {
             tsPB_ProgressBar.Style = ProgressBarStyle.Marquee;
@@ -65,6 +89,9 @@ namespace PhoenixDLL.GUI.Seekers
             th_Seeker.Start();
         }
 
+        /// <summary>
+        /// Double-clic : retient le médecin de la ligne choisie
+        /// </summary>
         protected override void ExecuteDoubleClick()
         {
             base.ExecuteDoubleClick();
@@ -72,6 +99,9 @@ namespace PhoenixDLL.GUI.Seekers
                 vDoctorManager = DoctorManager.Create((int)dgv_Results.SelectedRows[0].Cells["id_Medecin"].Value);
         }
 
+        /// <summary>
+        /// Ajout d'un médecin, puis nouvelle recherche
+        /// </summary>
         protected override void ExecuteAdd()
         {
             fr_DoctorManager frDoctorManager = new fr_DoctorManager();
@@ -81,6 +111,9 @@ namespace PhoenixDLL.GUI.Seekers
                 RefreshDGV();
         }
 
+        /// <summary>
+        /// Le médecin sélectionné
+        /// </summary>
         public DoctorManager SelectedItem
         {
             get { return vDoctorManager; }

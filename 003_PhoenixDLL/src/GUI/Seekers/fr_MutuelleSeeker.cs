@@ -14,19 +14,31 @@ namespace PhoenixDLL.GUI.Seekers
     /// </summary>
     public class fr_MutuelleSeeker : fr_RootSeeker
     {
+        /// <summary>
+        /// La mutuelle sélectionnée
+        /// </summary>
         private MutuelleManager vMutuelleManager = new MutuelleManager();
 
+        /// <summary>
+        /// Crée une nouvelle fenêtre
+        /// </summary>
         public fr_MutuelleSeeker()
         {
             Text = "Recherche de mutuelles";
             Load += new EventHandler(Event_Load);
         }
 
+        /// <summary>
+        /// Evènement du chargement : liste les mutuelles
+        /// </summary>
         private void Event_Load(object sender, EventArgs e)
         {
             RefreshDGV();
         }
 
+        /// <summary>
+        /// Remplit la grille avec les mutuelles de la base
+        /// </summary>
         protected override void RefreshDGV()
         {
             DataSet ds = new DataSet();
@@ -37,6 +49,9 @@ namespace PhoenixDLL.GUI.Seekers
             dgv_Results.Columns["Type"].HeaderText = "Mutuelle";
         }
 
+        /// <summary>
+        /// Double-clic : retient la mutuelle de la ligne choisie
+        /// </summary>
         protected override void ExecuteDoubleClick()
         {
             base.ExecuteDoubleClick();
@@ -44,6 +59,9 @@ namespace PhoenixDLL.GUI.Seekers
                 vMutuelleManager = MutuelleManager.Create((int)dgv_Results.SelectedRows[0].Cells["id_honoraire"].Value);
         }
 
+        /// <summary>
+        /// Ajout d'une mutuelle, puis mise à jour de la liste
+        /// </summary>
         protected override void ExecuteAdd()
         {
             fr_MutuelleManager frMutuelleManager = new fr_MutuelleManager();
@@ -53,6 +71,9 @@ namespace PhoenixDLL.GUI.Seekers
                 RefreshDGV();
         }
 
+        /// <summary>
+        /// La mutuelle sélectionnée
+        /// </summary>
         public MutuelleManager SelectedItem
         {
             get { return vMutuelleManager; }

@@ -11,30 +11,36 @@ namespace Components.TypeEditors.GUI
     /// </summary>
     public class UILongTextEditor : UITypeEditor
     {
+        /// <summary>
+        /// L'éditeur ouvre une boîte modale
+        /// </summary>
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
         {
             return UITypeEditorEditStyle.Modal;
         }
 
+        /// <summary>
+        /// Ouvre la boîte et donne la valeur choisie, ou l'ancienne
+        /// </summary>
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            using (Form lForm = new Form())
+            using (Form frText = new Form())
             {
                 TextBox tb_Text = new TextBox();
                 tb_Text.Multiline = true;
                 tb_Text.ScrollBars = ScrollBars.Vertical;
                 tb_Text.Dock = DockStyle.Fill;
                 tb_Text.Text = value as string;
-                Button bt_OK = new Button();
-                bt_OK.Text = "OK";
-                bt_OK.Dock = DockStyle.Bottom;
-                bt_OK.DialogResult = DialogResult.OK;
-                lForm.Text = "Remarque";
-                lForm.ClientSize = new Size(400, 250);
-                lForm.StartPosition = FormStartPosition.CenterParent;
-                lForm.Controls.Add(tb_Text);
-                lForm.Controls.Add(bt_OK);
-                if (lForm.ShowDialog() == DialogResult.OK)
+                Button btn_OK = new Button();
+                btn_OK.Text = "OK";
+                btn_OK.Dock = DockStyle.Bottom;
+                btn_OK.DialogResult = DialogResult.OK;
+                frText.Text = "Remarque";
+                frText.ClientSize = new Size(400, 250);
+                frText.StartPosition = FormStartPosition.CenterParent;
+                frText.Controls.Add(tb_Text);
+                frText.Controls.Add(btn_OK);
+                if (frText.ShowDialog() == DialogResult.OK)
                     return tb_Text.Text;
             }
             return value;

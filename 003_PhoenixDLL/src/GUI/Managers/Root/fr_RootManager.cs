@@ -9,11 +9,26 @@ namespace PhoenixDLL.GUI.Managers.Root
     /// </summary>
     public class fr_RootManager : Form
     {
+        /// <summary>
+        /// La grille qui montre l'objet géré
+        /// </summary>
         protected PropertyGrid pg_PropertyGrid;
+        /// <summary>
+        /// L'usage de la boîte
+        /// </summary>
         protected Use vUse = Use.Add;
-        private Button bt_OK;
-        private Button bt_Cancel;
+        /// <summary>
+        /// Bouton de validation
+        /// </summary>
+        private Button btn_OK;
+        /// <summary>
+        /// Bouton d'annulation
+        /// </summary>
+        private Button btn_Cancel;
 
+        /// <summary>
+        /// Construit la grille et les boutons
+        /// </summary>
         public fr_RootManager()
         {
             pg_PropertyGrid = new PropertyGrid();
@@ -22,17 +37,17 @@ namespace PhoenixDLL.GUI.Managers.Root
             flp_Buttons.Dock = DockStyle.Bottom;
             flp_Buttons.FlowDirection = FlowDirection.RightToLeft;
             flp_Buttons.Height = 32;
-            bt_Cancel = new Button();
-            bt_Cancel.Text = "Annuler";
-            bt_Cancel.DialogResult = DialogResult.Cancel;
-            bt_OK = new Button();
-            bt_OK.Text = "OK";
-            bt_OK.Click += new EventHandler(Click_OK);
-            flp_Buttons.Controls.Add(bt_Cancel);
-            flp_Buttons.Controls.Add(bt_OK);
+            btn_Cancel = new Button();
+            btn_Cancel.Text = "Annuler";
+            btn_Cancel.DialogResult = DialogResult.Cancel;
+            btn_OK = new Button();
+            btn_OK.Text = "OK";
+            btn_OK.Click += new EventHandler(Click_OK);
+            flp_Buttons.Controls.Add(btn_Cancel);
+            flp_Buttons.Controls.Add(btn_OK);
             Controls.Add(pg_PropertyGrid);
             Controls.Add(flp_Buttons);
-            CancelButton = bt_Cancel;
+            CancelButton = btn_Cancel;
             ClientSize = new Size(400, 450);
             StartPosition = FormStartPosition.CenterParent;
         }
@@ -46,11 +61,17 @@ namespace PhoenixDLL.GUI.Managers.Root
             set { vUse = value; }
         }
 
+        /// <summary>
+        /// Click sur le bouton OK
+        /// </summary>
         private void Click_OK(object sender, EventArgs e)
         {
             ProcessOK();
         }
 
+        /// <summary>
+        /// Traitement de la validation, propre à chaque boîte
+        /// </summary>
         protected virtual void ProcessOK()
         {
         }
