@@ -57,7 +57,7 @@ namespace PhoenixMoney.GUI
         /// <summary>
         /// Evènement de l'ouverture du formulaire options.
         /// </summary>
-        void MenuClick_Options(object sender, System.EventArgs e) { new PhoenixDLL.GUI.fr_Options().ShowDialog(); }
+        void MenuClick_Options(object sender, System.EventArgs e) { using (PhoenixDLL.GUI.fr_Options FormOptions = new PhoenixDLL.GUI.fr_Options()) FormOptions.ShowDialog(); }
 
         /// <summary>
         /// Evènement du menu "A propos".
@@ -66,6 +66,7 @@ namespace PhoenixMoney.GUI
         {
             fr_About FormAbout = new fr_About();
             FormAbout.ShowDialog();
+            FormAbout.Dispose();
         }
 
         /// <summary>
@@ -77,6 +78,7 @@ namespace PhoenixMoney.GUI
             FormHistory.FrameUse = FrameUse.UnpayedMeetings;
             FormHistory.Text = "Rendez-vous non payés...";
             FormHistory.ShowDialog();
+            FormHistory.Dispose();
             this.RefreshData();
         }
 
@@ -89,6 +91,7 @@ namespace PhoenixMoney.GUI
             FormHistory.FrameUse = FrameUse.UncameMeetings;
             FormHistory.Text = "Rendez-vous non prestés...";
             FormHistory.ShowDialog();
+            FormHistory.Dispose();
             this.RefreshData();
         }
 
@@ -196,7 +199,8 @@ namespace PhoenixMoney.GUI
                 int A_Payer = 0;
                 bool TryParse = Int32.TryParse(tb_APayer.Text, out A_Payer);
 
-                Dette -= A_Payer;
+                if (rb_Payed_Yes.Checked)
+                    Dette -= A_Payer;
                 Dette = Dette < 0 ? 0 : Dette;
 
                 if (TryParse == false)

@@ -134,6 +134,7 @@ namespace Phoenix.Tests.PhoenixMoney
             Gui.Modal(() => Gui.Click(lMain, "Effectuer les modifications"), Gui.MessageBox(t => lRefused = t));
             Assert.Equal("Veuillez n'entrer que des chiffre pour le payemenet de la dette!", lRefused);
 
+            TestDatabase.Scalar("UPDATE Patient SET Dette_Patient = 50 WHERE id_Patient = 2; UPDATE RendezVous SET a_paye = 0 WHERE id_Rdv = 2");
             lPaid.Text = "25";
             string lDone = null;
             Gui.Modal(() => Gui.Click(lMain, "Effectuer les modifications"), Gui.MessageBox(t => lDone = t));
@@ -145,6 +146,12 @@ namespace Phoenix.Tests.PhoenixMoney
             MeetingManager lMeeting = MeetingManager.Create(1);
             Assert.True(lMeeting.Came);
             Assert.True(lMeeting.Payed);
+
+            // MOREAU has not paid: the 25 still in the box is not taken off his debt
+            DoubleClickRow(Grid(lMain, "dgv_Today"), 1);
+            Assert.True(Gui.Field<RadioButton>(lMain, "rb_Payed_No").Checked);
+            Gui.Modal(() => Gui.Click(lMain, "Effectuer les modifications"), Gui.MessageBox(t => { }));
+            Assert.Equal(50, PatientManager.Create(2).Debt);
 
             DoubleClickRow(Grid(lMain, "dgv_Today"), 0);
             lPaid.Text = "100";
