@@ -37,6 +37,7 @@ namespace PhoenixDLL.Editors
                         value = Fm.SelectedItem;
                         dm = Fm.SelectedItem;
                     }
+                    Fm.Dispose();
                 }
                  
 

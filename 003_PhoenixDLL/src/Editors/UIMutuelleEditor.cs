@@ -55,6 +55,7 @@ namespace PhoenixDLL.Editors
                         value = r_MutuelleSeeker.SelectedItem;
                         this.vHonoraire = r_MutuelleSeeker.SelectedItem;
                     }
+                    r_MutuelleSeeker.Dispose();
                 }
             }
             return value;

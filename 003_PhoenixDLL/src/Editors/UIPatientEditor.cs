@@ -45,6 +45,7 @@ namespace PhoenixDLL.Editors
                         value = f.SelectedItem;
                         this.dm = f.SelectedItem;
                     }
+                    f.Dispose();
                 }
             }
 

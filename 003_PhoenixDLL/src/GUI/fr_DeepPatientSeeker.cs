@@ -299,7 +299,7 @@ namespace PhoenixDLL.GUI
             // grid are left unchanged.
             if (hitTest.RowIndex > -1)
             {
-                dgv_Result.SelectedRows[0].Selected = false;
+                dgv_Result.ClearSelection();
                 dgv_Result.Rows[hitTest.RowIndex].Selected = true;
                 // The property grid is disabled in the designer, so it only displays the patient.
                 // A new PatientManager is built from id_Patient on every click.

@@ -72,7 +72,7 @@ namespace PhoenixDLL.Print
                         PositionActuel);
                     NotePad = new Font(NotePad.Name, NotePad.SizeInPoints, FontStyle.Regular);
                     PositionActuel = new PointF(e.PageSettings.Margins.Left, PositionActuel.Y + 2 * NotePad.Height);
-                    e.Graphics.DrawLine(new Pen(Color.Gray), PositionActuel, new PointF(PositionActuel.X + e.PageSettings.Margins.Right, PositionActuel.Y));
+                    e.Graphics.DrawLine(new Pen(Color.Gray), PositionActuel, new PointF(e.MarginBounds.Right, PositionActuel.Y));
                     vIsFirstPage = false;
                 }
                 else
@@ -82,7 +82,7 @@ namespace PhoenixDLL.Print
                 {
                     PositionActuel = new PointF(e.PageSettings.Margins.Left, PositionActuel.Y + NotePad.Height * 2);
 
-                    if (PositionActuel.Y + (NotePad.Height * 3) > e.MarginBounds.Height)
+                    if (PositionActuel.Y + (NotePad.Height * 3) > e.MarginBounds.Bottom)
                     {
                         e.HasMorePages = true;
                         return;

@@ -71,20 +71,23 @@ namespace Phoenix.Tests.Dialogs
             TestDatabase.Create();
             DrugsTypeManager lType = new DrugsTypeManager { Type = "Granules" };
             lType.Add();
-            string lMessage = null;
-            Gui.Modal(() => new fr_DrugsManager { Use = Use.Add, Manager = new DrugsManager { Name = "Arnica" } }.ShowDialog(),
-                lForm => Gui.Click(lForm, "OK"), Gui.MessageBox(t => lMessage = t));
-            Assert.Equal("Veuillez choisir un type pour ce médicament!", lMessage);
-            Assert.Equal(0, Count("Medicament"));
-
             DrugsManager lDrug = new DrugsManager { Name = "Arnica" };
-            Run(new fr_DrugsManager { Use = Use.Add, Manager = lDrug }, lGrid =>
-                Gui.Modal(() => Gui.EditProperty(lGrid, "Type de médicament"), lSeeker =>
-                {
-                    DataGridView lRows = ((fr_RootSeeker)lSeeker).dgv_Results;
-                    Assert.Equal("Granules", lRows.Rows[0].Cells["Type"].Value);
-                    Gui.DoubleClick(lRows);
-                }));
+            string lMessage = null;
+            // The refusal leaves the dialog open, so that the type is picked in it and OK pressed again
+            Gui.Modal(() => new fr_DrugsManager { Use = Use.Add, Manager = lDrug }.ShowDialog(), lForm =>
+            {
+                Gui.Click(lForm, "OK");
+                Assert.Equal(0, Count("Medicament"));
+                Assert.True(lForm.Visible);
+                Gui.EditProperty(Gui.Field<PropertyGrid>(lForm, "pg_PropertyGrid"), "Type de médicament");
+                Gui.Click(lForm, "OK");
+            }, Gui.MessageBox(t => lMessage = t), lSeeker =>
+            {
+                DataGridView lRows = ((fr_RootSeeker)lSeeker).dgv_Results;
+                Assert.Equal("Granules", lRows.Rows[0].Cells["Type"].Value);
+                Gui.DoubleClick(lRows);
+            });
+            Assert.Equal("Veuillez choisir un type pour ce médicament!", lMessage);
             Assert.Equal(lType.ID, lDrug.DrugsType.ID);
             Assert.Equal(lType.ID, Convert.ToInt32(TestDatabase.Scalar("SELECT id_Type FROM Medicament WHERE id_Medicament = @p1", lDrug.ID)));
             lDrug = DrugsManager.Create(lDrug.ID);
@@ -102,9 +105,12 @@ namespace Phoenix.Tests.Dialogs
             TestDatabase.Create();
             MutuelleManager lMutuelle = new MutuelleManager { Type = "MAAF" };
             Run(new fr_MutuelleManager { Use = Use.Add, Manager = lMutuelle }, g => { });
+            TestDatabase.Scalar("UPDATE Honoraire SET Prix = 40 WHERE id_honoraire = @p1", lMutuelle.ID);
+            lMutuelle = MutuelleManager.Create(lMutuelle.ID);
             lMutuelle.Type = "MACIF";
             Run(new fr_MutuelleManager { Use = Use.Update, Manager = lMutuelle }, g => { });
             Assert.Equal("MACIF", MutuelleManager.Create(lMutuelle.ID).Type);
+            Assert.Equal(40, Convert.ToInt32(TestDatabase.Scalar("SELECT Prix FROM Honoraire")));
             Run(new fr_MutuelleManager { Use = Use.Delete, Manager = lMutuelle }, g => { });
             Assert.Equal(0, Count("Honoraire"));
 

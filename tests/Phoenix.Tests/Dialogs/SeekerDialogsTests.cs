@@ -116,6 +116,7 @@ namespace Phoenix.Tests.Dialogs
             Gui.Click(lSeeker, "Rechercher");
 
             System.Drawing.Rectangle lRow = lGrid.GetRowDisplayRectangle(0, false);
+            lGrid.ClearSelection();
             Gui.MouseDown(lGrid, MouseButtons.Left, lRow.X + 5, lRow.Y + lRow.Height / 2);
             PatientManager lShown = (PatientManager)Gui.Field<PropertyGrid>(lSeeker, "pg_Patient").SelectedObject;
             Assert.Equal("LEROY", lShown.FamillyName);

@@ -73,6 +73,11 @@ namespace Phoenix.Tests.PhoenixDLL
             Assert.Equal(lOther.ID, lBack.Homeopathe.ID);
             Assert.Equal("Mutuelle de Durand", lBack.Mutuelle.Type);
 
+            PatientManager lCopy = new PatientManager(lBack);
+            Assert.Equal(70, lCopy.Debt);
+            Assert.Equal(40, lCopy.Honoraire);
+            Assert.False(lCopy.Empty);
+
             lBack.Delete();
             Assert.True(PatientManager.Create(lPatient.IDPatient).Empty);
             Assert.Throws<Exception>(() => new PatientManager().UpdateDebt(5));

@@ -86,6 +86,7 @@ namespace PhoenixDLL.Class.Managers
             }
 
             MeetingManager dm = new MeetingManager();
+            dm.vEmpty = false;
             dm.IDMeeting = (int)ds.Tables[0].Rows[0]["id_Rdv"];
             dm.Patient = PatientManager.Create((int)ds.Tables[0].Rows[0]["id_Patient"]);
             dm.Came = (bool)ds.Tables[0].Rows[0]["came_to_rdv"];

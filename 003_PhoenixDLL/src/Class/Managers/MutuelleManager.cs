@@ -177,6 +177,7 @@ namespace PhoenixDLL.Class.Managers
                     man.vEmpty = false;
                     man.ID = (int)ds.Tables[0].Rows[0]["id_honoraire"];
                     man.Type = (string)ds.Tables[0].Rows[0]["Type"];
+                    man.vPrix = (int)ds.Tables[0].Rows[0]["Prix"];
                     
                     return man;
                 }

@@ -133,7 +133,7 @@ namespace PhoenixDLL.Class.Managers
             get { return vDateOfBirth; }
             set
             {
-                if (value >= DateTime.Today)
+                if (value > DateTime.Today)
                     throw new ArgumentException("La date de naissance ne peut pas être dans le futur");
                 vDateOfBirth = value;
             }
@@ -292,6 +292,9 @@ namespace PhoenixDLL.Class.Managers
             set
             {
                 Address = value.Address;
+                vDette = value.Debt;
+                Honoraire = value.Honoraire;
+                Empty = value.Empty;
                 City = value.City;
                 DateInscription = value.DateInscription;
                 DateOfBirth = value.DateOfBirth;

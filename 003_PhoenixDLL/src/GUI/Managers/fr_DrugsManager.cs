@@ -51,6 +51,7 @@ namespace PhoenixDLL.GUI.Managers
         /// </summary>
         protected override void ProcessOK()
         {
+            bool close = true;
             try
             {
                 switch (vUse)
@@ -68,6 +69,7 @@ namespace PhoenixDLL.GUI.Managers
                         if (vDrugsManager.DrugsType.ID < 1)
                         {
                             MessageBox.Show("Veuillez choisir un type pour ce médicament!", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            close = false;
                             return;
                         }
 
@@ -90,7 +92,8 @@ namespace PhoenixDLL.GUI.Managers
             }
             finally
             {
-                Close();
+                if (close)
+                    Close();
             }
         }
 

@@ -164,6 +164,7 @@ namespace PhoenixDLL.GUI.Seekers
                 }
                 catch(Exception ex)
                 {
+                    DialogResult = DialogResult.Cancel;
                     MessageBox.Show("Impossible de remplir les informations sur le patient.\r\n(" + ex.Message + ")", "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     Log.Instance.Write(ex.Message, this, LogType.Error);
                 }

@@ -70,6 +70,7 @@ namespace PhoenixDLL.GUI.Seekers
             dialog.Use = Use.Add;
             dialog.Manager = vReputationManager;
             dialog.ShowDialog();
+            dialog.Dispose();
 
             // on recharge la bd
             SqlManager.PrepareProcedure("SELECT_AllReputation");

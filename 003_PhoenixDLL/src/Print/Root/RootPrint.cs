@@ -43,6 +43,7 @@ namespace PhoenixDLL.Print.Root
 
             // On affiche
             prntPrev.ShowDialog();
+            prntPrev.Dispose();
         }
         
         /// <summary>
@@ -71,7 +72,7 @@ namespace PhoenixDLL.Print.Root
         public PrintDocument Document
         {
             get { return vDocument; }
-            set { vDocument = value; }
+            set { vDocument = value; vDocument.PrintPage += new PrintPageEventHandler(Event_PrintPage); }
         }
 
         /// <summary>

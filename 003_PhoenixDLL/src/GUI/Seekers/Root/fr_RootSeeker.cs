@@ -52,7 +52,7 @@ namespace PhoenixDLL.GUI.Seekers.Root
                 DataGridView.HitTestInfo hTest = dgv_Results.HitTest(e.X, e.Y);
                 if (hTest.RowIndex > -1)
                 {
-                    dgv_Results.SelectedRows[0].Selected = false;
+                    dgv_Results.ClearSelection();
                     dgv_Results.Rows[hTest.RowIndex].Selected = true;
                 }
             }
