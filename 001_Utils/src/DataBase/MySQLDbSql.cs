@@ -26,16 +26,15 @@ namespace Utils.DataBase
         {
             try
             {
-                this.vSqlQuery = "SELECT @@IDENTITY";
-                this.oCom = new MySqlCommand(this.vSqlQuery, this.oConn);
-                this.oCom.CommandType = CommandType.Text;
+                MySqlCommand lCom = new MySqlCommand("SELECT @@IDENTITY", this.oConn);
+                lCom.CommandType = CommandType.Text;
 
                 bool lWasClosed = this.oConn.State == ConnectionState.Closed;
                 if (lWasClosed)
                 {
                     this.oConn.Open();
                 }
-                object lValue = this.oCom.ExecuteScalar();
+                object lValue = lCom.ExecuteScalar();
                 if (lWasClosed)
                 {
                     this.oConn.Close();
@@ -118,11 +117,6 @@ namespace Utils.DataBase
 
                 object lValue = this.oCom.ExecuteScalar();
 
-                if (_IsManagedConnection)
-                {
-                    this.oConn.Close();
-                }
-
                 return lValue;
             }
             catch (MySqlException)
@@ -132,6 +126,13 @@ namespace Utils.DataBase
             catch (InvalidOperationException)
             {
                 throw;
+            }
+            finally
+            {
+                if (_IsManagedConnection)
+                {
+                    this.oConn.Close();
+                }
             }
         }
 
@@ -171,11 +172,6 @@ namespace Utils.DataBase
 
                 int lValue = this.oCom.ExecuteNonQuery();
 
-                if (_IsManagedConnection)
-                {
-                    this.oConn.Close();
-                }
-
                 return lValue;
             }
             catch (MySqlException)
@@ -185,6 +181,13 @@ namespace Utils.DataBase
             catch (InvalidOperationException)
             {
                 throw;
+            }
+            finally
+            {
+                if (_IsManagedConnection)
+                {
+                    this.oConn.Close();
+                }
             }
         }
 
@@ -282,10 +285,6 @@ namespace Utils.DataBase
                     this.oConn.Open();
                 }
                 object lValue = this.oCom.ExecuteScalar();
-                if (this.vIsManagedPrepared)
-                {
-                    this.oConn.Close();
-                }
 
                 this.oCom.Parameters.Clear();
 
@@ -298,6 +297,13 @@ namespace Utils.DataBase
             catch (InvalidOperationException)
             {
                 throw;
+            }
+            finally
+            {
+                if (this.vIsManagedPrepared)
+                {
+                    this.oConn.Close();
+                }
             }
         }
 
@@ -316,11 +322,6 @@ namespace Utils.DataBase
                 }
                 int lValue = this.oCom.ExecuteNonQuery();
 
-                if (this.vIsManagedPrepared)
-                {
-                    this.oConn.Close();
-                }
-
                 this.oCom.Parameters.Clear();
 
                 return lValue;
@@ -332,6 +333,13 @@ namespace Utils.DataBase
             catch (InvalidOperationException)
             {
                 throw;
+            }
+            finally
+            {
+                if (this.vIsManagedPrepared)
+                {
+                    this.oConn.Close();
+                }
             }
         }
 
@@ -351,11 +359,6 @@ namespace Utils.DataBase
                 int lValue = this.oCom.ExecuteNonQuery();
                 _LastID = this.LastID();
 
-                if (this.vIsManagedPrepared)
-                {
-                    this.oConn.Close();
-                }
-
                 this.oCom.Parameters.Clear();
 
                 return lValue;
@@ -367,6 +370,13 @@ namespace Utils.DataBase
             catch (InvalidOperationException)
             {
                 throw;
+            }
+            finally
+            {
+                if (this.vIsManagedPrepared)
+                {
+                    this.oConn.Close();
+                }
             }
         }
 

@@ -28,7 +28,7 @@ namespace Utils.Logs
         ///</summary>
         public static Log GetInstance()
         {
-            refLog.TestFile();
+            lock(refLog) refLog.TestFile();
             return refLog;
         }
 
@@ -227,7 +227,8 @@ namespace Utils.Logs
                 if(Directory.GetFiles(CommandPath+"\\Log\\").Length!=0)
                 {
                     string[] lLogCol = Directory.GetFiles(CommandPath+"\\Log\\");
-                    Array.Sort(lLogCol, StringComparer.Ordinal);
+                    // Log.wlg, Log_1.wlg, ... Log_10.wlg: the shorter name comes first
+                    Array.Sort(lLogCol, (_A, _B) => _A.Length != _B.Length ? _A.Length.CompareTo(_B.Length) : string.CompareOrdinal(_A, _B));
                     FileInfo lLog = new FileInfo(lLogCol[lLogCol.Length-1]);
                     if(lLog.Length > 250000)
                     {
@@ -293,8 +294,8 @@ namespace Utils.Logs
         {
             get
             {
-                string lCmdLine = CommandLine;
-                lCmdLine = lCmdLine.Remove(lCmdLine.LastIndexOf(Path.DirectorySeparatorChar));
+                string lCmdLine = AppDomain.CurrentDomain.BaseDirectory;
+                lCmdLine = lCmdLine.TrimEnd(Path.DirectorySeparatorChar);
                 lCmdLine = lCmdLine.Trim('\"');
 
                 return lCmdLine;

@@ -131,6 +131,8 @@ namespace Utils.Logs
         public bool TryFill(string _LogEntry)
         {
             _LogEntry = _LogEntry.Replace(Log.LineSeparator,"");
+            // A written row ends with the cell separator
+            if(_LogEntry.EndsWith(Log.CellSeparator)) _LogEntry = _LogEntry.Remove(_LogEntry.Length - Log.CellSeparator.Length);
             string[] lLogRow = _LogEntry.Split(new string[1]{Log.CellSeparator}, StringSplitOptions.None);
 
             if(lLogRow.Length != 4)
@@ -138,13 +140,14 @@ namespace Utils.Logs
                 return false;
             }
 
-            Date = DateTime.Parse(lLogRow[0]);
+            if(!DateTime.TryParse(lLogRow[0], out vDate)) return false;
 
-            if(      lLogRow[1] == "Divers") Type = LogType.Miscellaneous;
+            lLogRow[1] = lLogRow[1].Trim();
+            if(      lLogRow[1] == "Divers" || lLogRow[1] == "Miscellaneous") Type = LogType.Miscellaneous;
             else if(lLogRow[1] == "Debug") Type = LogType.Debug;
-            else if(lLogRow[1] == "Erreur") Type = LogType.Error;
+            else if(lLogRow[1] == "Erreur" || lLogRow[1] == "Error") Type = LogType.Error;
             else if(lLogRow[1] == "Information") Type = LogType.Information;
-            else if(lLogRow[1] == "Rapport") Type = LogType.Report;
+            else if(lLogRow[1] == "Rapport" || lLogRow[1] == "Report") Type = LogType.Report;
             else return false;
 
             Title = lLogRow[2].TrimEnd(' ');
@@ -160,6 +163,8 @@ namespace Utils.Logs
         public void Fill(string _LogEntry)
         {
             _LogEntry = _LogEntry.Replace(Log.LineSeparator,"");
+            // A written row ends with the cell separator
+            if(_LogEntry.EndsWith(Log.CellSeparator)) _LogEntry = _LogEntry.Remove(_LogEntry.Length - Log.CellSeparator.Length);
             string[] lLogRow = _LogEntry.Split(new string[1]{Log.CellSeparator}, StringSplitOptions.None);
 
             if(lLogRow.Length != 4)
@@ -169,11 +174,12 @@ namespace Utils.Logs
 
             Date = DateTime.Parse(lLogRow[0]);
 
-            if(      lLogRow[1] == "Divers") Type = LogType.Miscellaneous;
+            lLogRow[1] = lLogRow[1].Trim();
+            if(      lLogRow[1] == "Divers" || lLogRow[1] == "Miscellaneous") Type = LogType.Miscellaneous;
             else if(lLogRow[1] == "Debug") Type = LogType.Debug;
-            else if(lLogRow[1] == "Erreur") Type = LogType.Error;
+            else if(lLogRow[1] == "Erreur" || lLogRow[1] == "Error") Type = LogType.Error;
             else if(lLogRow[1] == "Information") Type = LogType.Information;
-            else if(lLogRow[1] == "Rapport") Type = LogType.Report;
+            else if(lLogRow[1] == "Rapport" || lLogRow[1] == "Report") Type = LogType.Report;
             else throw new Utils.Logs.Exceptions.BadLogParseException("Unknown type");
 
             Title = lLogRow[2].TrimEnd(' ');
@@ -190,6 +196,8 @@ namespace Utils.Logs
         public static bool TryParse(ref LogRow _LogRow , string _LogEntry)
         {
             _LogEntry = _LogEntry.Replace(Log.LineSeparator,"");
+            // A written row ends with the cell separator
+            if(_LogEntry.EndsWith(Log.CellSeparator)) _LogEntry = _LogEntry.Remove(_LogEntry.Length - Log.CellSeparator.Length);
             string[] lLogRow = _LogEntry.Split(new string[1]{Log.CellSeparator}, StringSplitOptions.None);
 
             if(lLogRow.Length != 4)
@@ -197,13 +205,14 @@ namespace Utils.Logs
                 return false;
             }
 
-            _LogRow.Date = DateTime.Parse(lLogRow[0]);
+            if(!DateTime.TryParse(lLogRow[0], out _LogRow.vDate)) return false;
 
-            if(      lLogRow[1] == "Divers") _LogRow.Type = LogType.Miscellaneous;
+            lLogRow[1] = lLogRow[1].Trim();
+            if(      lLogRow[1] == "Divers" || lLogRow[1] == "Miscellaneous") _LogRow.Type = LogType.Miscellaneous;
             else if(lLogRow[1] == "Debug") _LogRow.Type = LogType.Debug;
-            else if(lLogRow[1] == "Erreur") _LogRow.Type = LogType.Error;
+            else if(lLogRow[1] == "Erreur" || lLogRow[1] == "Error") _LogRow.Type = LogType.Error;
             else if(lLogRow[1] == "Information") _LogRow.Type = LogType.Information;
-            else if(lLogRow[1] == "Rapport") _LogRow.Type = LogType.Report;
+            else if(lLogRow[1] == "Rapport" || lLogRow[1] == "Report") _LogRow.Type = LogType.Report;
             else return false;
 
             _LogRow.Title = lLogRow[2].TrimEnd(' ');
@@ -221,7 +230,9 @@ namespace Utils.Logs
         {
             LogRow lLogRow = new LogRow();
             _LogEntry = _LogEntry.Replace(Log.LineSeparator,"");
-            string[] lStrCol = _LogEntry.Split(new string[1]{Log.CellSeparator},StringSplitOptions.RemoveEmptyEntries);
+            // A written row ends with the cell separator
+            if(_LogEntry.EndsWith(Log.CellSeparator)) _LogEntry = _LogEntry.Remove(_LogEntry.Length - Log.CellSeparator.Length);
+            string[] lStrCol = _LogEntry.Split(new string[1]{Log.CellSeparator},StringSplitOptions.None);
 
             if(lStrCol.Length != 4)
             {

@@ -4,7 +4,7 @@
  * each piece and updates ColumnsSize. Save writes the header and every row back, replacing the
  * file. The Search overloads copy matching rows into new sets bound to the same path. A one-second
  * timer compares the file's last write time with a stored baseline and raises FileChanged. One
- * shared position, vIndex, drives both Next/Previous and foreach enumeration.
+ * position, vIndex, drives Next/Previous; foreach walks the list from its start.
  */
 using System.Collections;
 using System.ComponentModel;
@@ -49,7 +49,7 @@ namespace Utils.Logs
 		private string vFilePath = "";
 		/// <summary>
 		/// -1 means before the first row; Next, Previous, MoveNext and Current all read and move
-		/// this one index.
+		/// this one index, which foreach leaves alone.
 		/// </summary>
 		private int vIndex = -1;
 
@@ -244,8 +244,6 @@ namespace Utils.Logs
 
 		public void AddRange (LogSet _LogSet)
 		{
-			// foreach uses the source set's own vIndex, so the source's position moves as its rows
-			// are copied.
 			foreach (LogRow _LogRow in _LogSet)
 			{
 				Add(_LogRow);
@@ -281,10 +279,8 @@ namespace Utils.Logs
 				// Create truncates an existing file, so the file's earlier contents are fully
 				// replaced by the current list.
 				FileStream _vStream = _FileInfoObj.Create();
-				StreamWriter _StreamWriter = new StreamWriter(_vStream);
-				_StreamWriter.Write(_FileContents);
-				_StreamWriter.Close();
-				_vStream.Close();
+				using (StreamWriter _StreamWriter = new StreamWriter(_vStream))
+					_StreamWriter.Write(_FileContents);
 			}
 			catch (IOException)
         	{
@@ -493,9 +489,9 @@ namespace Utils.Logs
 					throw new FileNotFoundException("The log file does not exists at " + FilePath);
 				}
 
-				StreamReader _FileReader = _File.OpenText();
-				string _FileContents =  _FileReader.ReadToEnd();
-				_FileReader.Close();
+				string _FileContents;
+				using (StreamReader _FileReader = _File.OpenText())
+					_FileContents =  _FileReader.ReadToEnd();
 
 				return _FileContents;
 			}
@@ -614,9 +610,9 @@ namespace Utils.Logs
 
 		public IEnumerator GetEnumerator()
 		{
-			// The set is its own enumerator and does not reset vIndex here, so foreach starts
-			// after wherever Next, Previous or an earlier loop left it.
-			return this;
+			// foreach gets the list's own enumerator: it starts at the first row, and its end
+			// disposes neither the set nor its guard.
+			return List.GetEnumerator();
 		}
 
 		public void Dispose()
@@ -631,7 +627,7 @@ namespace Utils.Logs
 		public System.Boolean ContainsListCollection
 		{
 			get {
-				return true;
+				return false;
 			}
 		}
 

@@ -12,8 +12,8 @@ namespace Utils.Misc
         {
             get
             {
-                string lCmdLine = Environment.CommandLine;
-                lCmdLine = lCmdLine.Remove(lCmdLine.LastIndexOf(Path.DirectorySeparatorChar));
+                string lCmdLine = AppDomain.CurrentDomain.BaseDirectory;
+                lCmdLine = lCmdLine.TrimEnd(Path.DirectorySeparatorChar);
                 lCmdLine = lCmdLine.Trim('\"');
 
                 return lCmdLine;

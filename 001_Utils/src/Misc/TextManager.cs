@@ -37,6 +37,8 @@ namespace Utils.Misc
 
         public static string FirstUpper(string _value)
         {
+            if (_value.Length == 0)
+                return _value;
             string lFirstLetter = _value.Substring(0, 1);
             return (lFirstLetter.ToUpper() + _value.Remove(0, 1));
         }
@@ -48,7 +50,7 @@ namespace Utils.Misc
 
             string[] lSplit = _Value.Split(_SubValue, StringSplitOptions.None);
 
-            return lSplit.Length;
+            return lSplit.Length - 1;
         }
     }
 }

@@ -32,22 +32,31 @@ namespace Phoenix.Tests.Utils
             Assert.Throws<BadLogParseException>(() => LogRow.Parse(Date + "|Warning|T|M|"));
         }
 
+        static string Written(LogType _Type)
+        {
+            return new LogRow { Date = new DateTime(2021, 5, 6, 7, 8, 9), Type = _Type, Title = "T", Message = "M" };
+        }
+
         [Fact]
-        public void TryParseTryFillAndFill_TakeOnlyFourFrenchCells()
+        public void TryParseTryFillAndFill_ReadWhatToStringWrites()
         {
             LogRow lRow = new LogRow();
-            Assert.True(LogRow.TryParse(ref lRow, Date + "|Rapport|T|M"));
+            Assert.True(LogRow.TryParse(ref lRow, Written(LogType.Report)));
             Assert.Equal(LogType.Report, lRow.Type);
-            Assert.False(LogRow.TryParse(ref lRow, Date + "|Report|T|M"));
-            Assert.False(LogRow.TryParse(ref lRow, Date + "|Rapport|T|M|"));
+            Assert.Equal(new DateTime(2021, 5, 6, 7, 8, 9), lRow.Date);
+            Assert.True(LogRow.TryParse(ref lRow, Date + "|Rapport|T|M"));
+            Assert.False(LogRow.TryParse(ref lRow, Date + "|Warning|T|M|"));
 
-            Assert.True(lRow.TryFill(Date + "|Information|Titre|Msg"));
-            Assert.Equal("Msg", lRow.Message);
-            Assert.False(lRow.TryFill(Date + "|Error|T|M"));
+            Assert.True(lRow.TryFill(Written(LogType.Miscellaneous)));
+            Assert.Equal(LogType.Miscellaneous, lRow.Type);
+            Assert.Equal("M", lRow.Message);
+            Assert.False(lRow.TryFill(Date + "|Debug|T|"));
 
-            lRow.Fill(Date + "|Erreur|T|M");
+            lRow.Fill(Written(LogType.Error));
             Assert.Equal(LogType.Error, lRow.Type);
-            Assert.Throws<BadLogParseException>(() => lRow.Fill(Date + "|Error|T|M"));
+            lRow.Fill(Date + "|Error        |Titre   |Msg|\r\n");
+            Assert.Equal("Titre", lRow.Title);
+            Assert.Throws<BadLogParseException>(() => lRow.Fill(Date + "|Error|T|M|X|"));
             Assert.Throws<BadLogParseException>(() => new LogRow(Date + "|Erreur|T"));
         }
 
@@ -62,6 +71,12 @@ namespace Phoenix.Tests.Utils
             Assert.Equal(lRow.Type, lBack.Type);
             Assert.Equal("T", lBack.Title);
             Assert.Equal("M", lBack.Message);
+
+            lRow.Title = "";
+            lRow.Message = "";
+            lBack = LogRow.Parse(lRow);
+            Assert.Equal("", lBack.Title);
+            Assert.Equal("", lBack.Message);
         }
 
         [Fact]

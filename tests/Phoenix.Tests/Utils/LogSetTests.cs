@@ -57,7 +57,7 @@ namespace Phoenix.Tests.Utils
         }
 
         [Fact]
-        public void NextPreviousAndForeach_ShareOneIndex()
+        public void NextPrevious_MoveOneIndexThatForeachLeavesAlone()
         {
             LogSet lSet = SavedSet();
             Assert.Equal("a", lSet.Next().Message);
@@ -67,7 +67,11 @@ namespace Phoenix.Tests.Utils
             Assert.Throws<ArgumentOutOfRangeException>(() => lSet.Previous());
             lSet.Reset();
             lSet.Next();
-            Assert.Equal(new[] { "b", "c", "d" }, Messages(lSet));
+            Assert.Equal(new[] { "a", "b", "c", "d" }, Messages(lSet));
+            Assert.Equal(new[] { "a", "b", "c", "d" }, Messages(lSet));
+            Assert.Equal("b", lSet.TryNext().Message);
+            lSet.Next();
+            lSet.Next();
             Assert.Null(lSet.TryNext());
             lSet.Reset();
             Assert.Equal("a", lSet.TryNext().Message);
@@ -92,6 +96,7 @@ namespace Phoenix.Tests.Utils
             int lRaised = 0;
             lSet.FileChanged += (s, e) => Interlocked.Increment(ref lRaised);
             lSet.StartGuard();
+            new LogSet().AddRange(lSet);
             File.SetLastWriteTime(lSet.FilePath, DateTime.Now);
             for (int i = 0; i < 50 && lRaised == 0; i++)
                 Thread.Sleep(100);

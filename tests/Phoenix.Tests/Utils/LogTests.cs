@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -54,6 +55,26 @@ namespace Phoenix.Tests.Utils
             string lText = File.ReadAllText(lNew);
             Assert.StartsWith("<WLoG File>\r\n", lText);
             Assert.Contains("|second|", lText);
+
+            // Log_2 to Log_9 are full and Log_10 is the last one: the rows go on in Log_10
+            for (int i = 2; i <= 10; i++)
+                File.WriteAllText(Path.Combine(LogFolder, "Log_" + i + ".wlg"), i < 10 ? new string('x', 250001) : "<WLoG File>\r\n");
+            Log.Instance.Write("dixième", "Titre", LogType.Information);
+            Assert.Equal(Path.Combine(LogFolder, "Log_10.wlg"), Log.Instance.FileToLog);
+        }
+
+        [Fact]
+        public void Write_LogsBesideTheProgramWhateverItsArguments()
+        {
+            ClearLogs();
+            string lExample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Utils.Example.exe");
+            ProcessStartInfo lInfo = new ProcessStartInfo("mono", "\"" + lExample + "\" Error a/b") { RedirectStandardOutput = true, UseShellExecute = false };
+            using (Process lProcess = Process.Start(lInfo))
+            {
+                string lOutput = lProcess.StandardOutput.ReadToEnd();
+                lProcess.WaitForExit();
+                Assert.Contains(" rows in " + Path.Combine(LogFolder, "Log.wlg"), lOutput);
+            }
         }
 
         [Fact]

@@ -13,7 +13,8 @@ namespace Phoenix.Tests.Utils
             Assert.Equal("HELENE", TextManager.RemoveAccent("Hélène", true));
             Assert.Equal("helene", TextManager.RemoveAccent("Hélène", false));
             Assert.Equal("Lundi 3", TextManager.FirstUpper("lundi 3"));
-            Assert.Equal(3, TextManager.CountIn("a,b,c", new[] { "," }));
+            Assert.Equal(2, TextManager.CountIn("a,b,c", new[] { "," }));
+            Assert.Equal(0, TextManager.CountIn("abc", new[] { "," }));
             Assert.Equal(0, TextManager.CountIn(null, new[] { "," }));
         }
 

@@ -58,7 +58,7 @@ namespace Phoenix.Tests.Utils
             Assert.Equal(1, lDb.ExecuteNonQueryProcedure(ref lId));
             Assert.Equal(1L, Convert.ToInt64(lId));
 
-            lDb.PrepareProcedure("INSERT_Person");
+            // The prepared procedure runs again with new values
             lDb.Parameters.AddWithValue("_Name", "Paul");
             lDb.ExecuteNonQueryProcedure(ref lId);
             Assert.Equal(2L, Convert.ToInt64(lId));
