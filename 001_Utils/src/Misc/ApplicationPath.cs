@@ -12,11 +12,7 @@ namespace Utils.Misc
         {
             get
             {
-                string lCmdLine = AppDomain.CurrentDomain.BaseDirectory;
-                lCmdLine = lCmdLine.TrimEnd(Path.DirectorySeparatorChar);
-                lCmdLine = lCmdLine.Trim('\"');
-
-                return lCmdLine;
+                return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
             }
         }
     }
