@@ -110,7 +110,7 @@ namespace Phoenix.Tests.Dialogs
             lViewer.Close();
         }
 
-        static string Run(string _File, string _Arguments)
+        internal static string Run(string _File, string _Arguments)
         {
             ProcessStartInfo lInfo = new ProcessStartInfo(_File, _Arguments) { RedirectStandardOutput = true, UseShellExecute = false };
             using (Process lProcess = Process.Start(lInfo))

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -68,13 +67,8 @@ namespace Phoenix.Tests.Utils
         {
             ClearLogs();
             string lExample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Utils.Example.exe");
-            ProcessStartInfo lInfo = new ProcessStartInfo("mono", "\"" + lExample + "\" Error a/b") { RedirectStandardOutput = true, UseShellExecute = false };
-            using (Process lProcess = Process.Start(lInfo))
-            {
-                string lOutput = lProcess.StandardOutput.ReadToEnd();
-                lProcess.WaitForExit();
-                Assert.Contains(" rows in " + Path.Combine(LogFolder, "Log.wlg"), lOutput);
-            }
+            string lOutput = Dialogs.MeetingsViewerTests.Run("mono", "\"" + lExample + "\" Error a/b");
+            Assert.Contains(" rows in " + Path.Combine(LogFolder, "Log.wlg"), lOutput);
         }
 
         [Fact]
