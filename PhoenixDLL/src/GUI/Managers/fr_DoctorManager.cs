@@ -36,7 +36,7 @@ namespace PhoenixDLL.GUI.Managers
 
         #endregion
 
-        /// <summary thissue="user" locale="fr-fr">
+        /// <summary>
         ///  Manager de docteur
         /// </summary> 
         private DoctorManager vDoctorManager = new DoctorManager();

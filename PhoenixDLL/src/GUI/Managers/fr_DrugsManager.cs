@@ -33,7 +33,7 @@ namespace PhoenixDLL.GUI.Managers
 
         #endregion
 
-        /// <summary thissue="user" locale="fr-fr">
+        /// <summary>
         ///  Manager de médicaments
         /// </summary> 
         private DrugsManager vDrugsManager = new DrugsManager();
