@@ -510,17 +510,17 @@ namespace PhoenixDLL.Class.Managers
             SqlManager.Parameters.Add("[_Sexe]", OleDbType.Variant, 1).Value = sex;
             SqlManager.Parameters.Add("[_Mail]", OleDbType.VarChar, 50).Value = Mail;
 
-            if (Reputation.ID == -1 || Reputation.ID == 0 || Reputation.ID == -999)
+            if (Reputation.ID == -1 || Reputation.ID == 0 || Reputation.ID == Value.NULL)
                 SqlManager.Parameters.Add("[_Idr]", OleDbType.Integer).Value = DBNull.Value;
             else
                 SqlManager.Parameters.Add("[_Idr]", OleDbType.Integer).Value = vReputation.ID;
 
-            if (Homeopathe.ID == -1 || Homeopathe.ID == 0 || Homeopathe.ID == -999)
+            if (Homeopathe.ID == -1 || Homeopathe.ID == 0 || Homeopathe.ID == Value.NULL)
                 SqlManager.Parameters.Add("[_Idh]", OleDbType.Integer).Value = DBNull.Value;
             else
                 SqlManager.Parameters.Add("[_Idh]", OleDbType.Integer).Value = Homeopathe.ID;
 
-            if (MedecinTraitant.ID == -1 || MedecinTraitant.ID == 0 || MedecinTraitant.ID == -999)
+            if (MedecinTraitant.ID == -1 || MedecinTraitant.ID == 0 || MedecinTraitant.ID == Value.NULL)
                 SqlManager.Parameters.Add("[_Idm]", OleDbType.Integer).Value = DBNull.Value;
             else
                 SqlManager.Parameters.Add("[_Idm]", OleDbType.Integer).Value = MedecinTraitant.ID;
@@ -607,17 +607,17 @@ namespace PhoenixDLL.Class.Managers
             SqlManager.Parameters.Add("[_Sexe]", OleDbType.Variant, 1).Value = sex;
             SqlManager.Parameters.Add("[_Mail]", OleDbType.VarChar, 50).Value = Mail;
 
-            if (Reputation.ID == -1 || Reputation.ID == 0 || Reputation.ID == -999)
+            if (Reputation.ID == -1 || Reputation.ID == 0 || Reputation.ID == Value.NULL)
                 SqlManager.Parameters.Add("[_Idr]", OleDbType.Integer).Value = DBNull.Value;
             else
                 SqlManager.Parameters.Add("[_Idr]", OleDbType.Integer).Value = vReputation.ID;
 
-            if (Homeopathe.ID == -1 || Homeopathe.ID == 0 || Homeopathe.ID == -999)
+            if (Homeopathe.ID == -1 || Homeopathe.ID == 0 || Homeopathe.ID == Value.NULL)
                 SqlManager.Parameters.Add("[_Idh]", OleDbType.Integer).Value = DBNull.Value;
             else
                 SqlManager.Parameters.Add("[_Idh]", OleDbType.Integer).Value = Homeopathe.ID;
 
-            if (MedecinTraitant.ID == -1 || MedecinTraitant.ID == 0 || MedecinTraitant.ID == -999)
+            if (MedecinTraitant.ID == -1 || MedecinTraitant.ID == 0 || MedecinTraitant.ID == Value.NULL)
                 SqlManager.Parameters.Add("[_Idm]", OleDbType.Integer).Value = DBNull.Value;
             else
                 SqlManager.Parameters.Add("[_Idm]", OleDbType.Integer).Value = MedecinTraitant.ID;
