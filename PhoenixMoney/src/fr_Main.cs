@@ -119,8 +119,6 @@ namespace PhoenixMoney.GUI
             if (dgv_Today.Rows.Count < 1 || dgv_Today.SelectedRows.Count < 1)
                 return;
 
-            MutuelleManager manager = new MutuelleManager();
-
             if (!dgv_Today.SelectedRows[0].Cells["id_honoraire"].Value.Equals(DBNull.Value))
                 MutuelleManager.Create((int)dgv_Today.SelectedRows[0].Cells["id_honoraire"].Value);
 

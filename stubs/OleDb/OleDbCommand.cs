@@ -42,7 +42,7 @@ namespace System.Data.OleDb
         public object ExecuteScalar()
         {
             object lValue = Run(lCommand => lCommand.ExecuteScalar());
-            return lValue is long ? (object)Convert.ToInt32(lValue) : lValue;
+            return lValue is long ? Convert.ToInt32(lValue) : lValue;
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace PhoenixDLL.Editors
         }
         public override string ToString()
         {
-            return dm.Prenom + " " + dm.Nom.ToString();
+            return dm.Prenom + " " + dm.Nom;
         }
     }
 }

@@ -170,7 +170,7 @@ namespace Utils.Logs
 		public void Fill()
 		{
 			int _vID = 0;
-			LogRow _LogEntry = new LogRow();
+			LogRow _LogEntry;
 			string _FileContents = ReadFile();
 
 			//Removes the log file header
